@@ -1,0 +1,61 @@
+using UnityEngine;
+using UnityEngine.UI;
+using SgLib;
+using Assets.Scripts.Singleton;
+/// <summary>
+/// Switches between the costume shop and the wardrobe, and keeps the gold label up to date.
+/// </summary>
+public class UIClothesPanelController : MonoBehaviour {
+
+    public Text txtGold;
+    public GameObject ShopCostumePanel;
+    public GameObject BoxPanel;
+    private UIShopCustomeManager _UIShopManager;
+    private UIWardrobe _UIWare;
+    private void Awake()
+    {
+        _UIShopManager = ShopCostumePanel.GetComponent<UIShopCustomeManager>();
+        _UIWare = BoxPanel.GetComponent<UIWardrobe>();
+        EventDispatcher.RegisterListener(this, EventID.OnChangeGold, (param) => OnchangGoldEvent(param));
+        int goldstorage = Assets.Scripts.Singleton.Singleton<Assets.Scripts.Singleton.StorageLocal>.Instance.getGold();
+        // "n3" adds group separators and three decimals; splitting at '.' keeps the integer part,
+        // so 12345 becomes "12,345". This relies on a culture that uses '.' as its decimal mark.
+        string _p = goldstorage.ToString("n3").Split(new char[] { '.' })[0];
+        txtGold.text = _p;
+    }
+	void Start ()
+    {
+        ShopCostumePanel.SetActive(true);
+        _UIShopManager.setonStart();
+	}
+    void OnchangGoldEvent(object obj)
+    {
+        // Gold-change posters must send the new total as an int.
+        int param = (int)obj;
+        string _p = param.ToString("n3").Split(new char[] { '.' })[0];
+        txtGold.text = _p;
+
+    }
+    void offShop()
+    {
+        ShopCostumePanel.SetActive(false);
+        BoxPanel.SetActive(false);
+    }
+    public void ShopCostume_Click()
+    {
+        SoundManager.PlaySFX(SoundManager.Load("Button click"), false, 0, float.MaxValue, float.MaxValue, new Vector3());
+        // Both panels are hidden first so only one tab shows; its content is then rebuilt.
+        offShop();
+        ShopCostumePanel.SetActive(true);
+        _UIShopManager.setonStart();
+    }
+    public void BoxPanel_Click()
+    {
+        SoundManager.PlaySFX(SoundManager.Load("Button click"), false, 0, float.MaxValue, float.MaxValue, new Vector3());
+        offShop();
+        BoxPanel.SetActive(true);
+        _UIWare.SetonStart();
+    }
+ 
+
+}

@@ -1,0 +1,18 @@
+using Assets.Scripts.AssemblyCSharp;
+using UnityEngine;
+
+/// <summary>
+/// Holds no behaviour of its own.
+/// </summary>
+public class UITutorialPucharseWeapon : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}

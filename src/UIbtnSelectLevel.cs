@@ -1,0 +1,98 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Assets.Scripts.Singleton;
+using I2.Loc;
+using UnityEngine.SceneManagement;
+
+public class UIbtnSelectLevel : MonoBehaviour
+{
+    int isLock;
+    public Text txtLevel;
+    public Image ImgState;
+    public GameObject BGLock;
+    public bool LoadScene;
+
+    //button lắng nghe chon level
+    public void SetonStart(int Level)
+    {
+        // Levels are stored from 0 but shown from 1: level 0 reads "1".
+        txtLevel.text = (Level + 1).ToString();
+        int key = StorageLocal.Instance.getLevelLock(Level);
+        isLock = key;
+
+        //lock
+        if (isLock == 0)
+        {
+            BGLock.SetActive(true);
+            GetComponent<Button>().enabled = false;
+        }
+        else if (isLock == 1)//active
+        {
+            BGLock.SetActive(false);
+            GetComponent<Button>().enabled = true;
+            // A listener is added on each call, so calling SetonStart twice on one button loads
+            // the scene twice per click.
+            GetComponent<Button>().onClick.AddListener(() => LoadGameInScene(Level));
+        }
+        else if (isLock == 2)//complete
+        {
+            BGLock.SetActive(false);
+            ImgState.enabled = true;
+            GetComponent<Button>().enabled = true;
+            GetComponent<Button>().onClick.AddListener(() => LoadGameInScene(Level));
+        }
+    }
+    public string mode = "Adventure";
+    void Update()
+    {
+         if(LoadScene)
+            {
+            }
+    }
+    void LoadGameInScene(int level)
+    {
+        HUDGameControl.instance.SoundBtn_Click();
+        StorageLocal.Instance.Level = level;
+        if (StorageLocal.Instance.iskillerMode)
+        {
+            mode = "killer mode";
+        }
+        else
+        {
+            mode = "Adventure";
+        }
+        StartCoroutine(LoadNewScene(mode));
+    }
+
+    IEnumerator LoadNewScene(string _mode)
+    {
+        LoadScene = true;
+        if (LoadScene)
+        {
+            HUDGameControl.instance.LoadingPanel.SetActive(true);
+        }
+        // Keeps the loading panel up for a fixed 3 seconds before the load begins.
+        yield return new WaitForSeconds(3.0f);
+        print("loading....");
+        bool playedbefore = StorageLocal.Instance.isPlayedBefore();
+        print("isNeverPlay:" + playedbefore);
+        AsyncOperation async;
+        // The scene is chosen by the stored flag: false loads the mode scene, true loads the
+        // tutorial.
+        if (!playedbefore)
+        {
+            async = SceneManager.LoadSceneAsync(_mode);
+        }
+        else
+        {
+            async = SceneManager.LoadSceneAsync("Tutorial");
+        }
+        while (!async.isDone)
+        {
+
+            yield return null;
+        }
+    }
+}
