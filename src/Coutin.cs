@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Assets.Scripts.Singleton;
-using DG.Tweening;
 
 public class Coutin : MonoBehaviour {
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using Assets.Scripts.Singleton;
-using Assets.Scripts.Models;
 public class Enemy_stickman_component : MonoBehaviour {
 		public Enemy_Stickman _Enem;
 		public ChangeColor _ChangeColor;

@@ -1,9 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using TMPro;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using DG.Tweening;
 using Com.LuisPedroFonseca.ProCamera2D;
 using Assets.Scripts.Singleton;
 

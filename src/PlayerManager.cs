@@ -1,5 +1,4 @@
 using Assets.Scripts.Singleton;
-using uCPf;
 using UnityEngine;
 
 public class PlayerManager : MonoBehaviour {

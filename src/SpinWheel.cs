@@ -128,20 +128,20 @@ public class SpinWheel : MonoBehaviour
                 skinsObjectableScript skinrandom = GetSkinRandom();
                 print(skinrandom.Name);
                 
-                _UiLuckyWheel.setonStart(_item.ItemType, _Itemresult._ItemSpinObj, skinobj: skinrandom);
+                _UiLuckyWheel.setonStart(_item.ItemType, _Itemresult._ItemSpinObj, MySkin: skinrandom);
                 StorageShopCustome.Instance.CostumeSetState(skinrandom.Key, true);
                 break;
             case ItemSpinType.Item:
                 _Audio = SoundManager.Load("Win");
                 ItemObjectableScript itemobj = GetItemObjRandom();
                 StorageLocal.Instance.setIDItemsBuyed(itemobj.Name_Key, 1);
-                _UiLuckyWheel.setonStart(_item.ItemType, _Itemresult._ItemSpinObj, itemobj:itemobj);
+                _UiLuckyWheel.setonStart(_item.ItemType, _Itemresult._ItemSpinObj, item:itemobj);
                 break;
             case ItemSpinType.TypeJump:
                 _Audio = SoundManager.Load("Win");
                 JumpTypeObjectableScript typejoumpobj = GetJumpType();
                 StorageLocal.Instance.setIDJumpBuyed(typejoumpobj.NameJump, 1);
-                _UiLuckyWheel.setonStart(_item.ItemType, _Itemresult._ItemSpinObj, jumptypeobj: typejoumpobj);
+                _UiLuckyWheel.setonStart(_item.ItemType, _Itemresult._ItemSpinObj, _JumpType: typejoumpobj);
                 break;
            
                

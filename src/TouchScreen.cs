@@ -1,5 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
 
 /// <summary>
 /// Touch aiming: the first press unlocks aiming, the arrow follows the pointer, and a later press

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using Assets.Scripts.Singleton;
-using SgLib;
 /// <summary>
 /// One wardrobe button; it shows the chosen marker and, when clicked, posts its skin to the
 /// wardrobe listeners.
@@ -18,7 +17,7 @@ public class UIBtnBoxChooseActive : MonoBehaviour {
     public Image Avatar;
     void Awake()
     {
-        EventDispatcher.RegisterListener(this, EventID.OnReLoadoOutline, (param) => OnReLoadoOutlineEvent((String)param));
+        EventDispatcherExtension.RegisterListener(this, EventID.OnReLoadoOutline, (param) => OnReLoadoOutlineEvent((String)param));
     }
     void OnReLoadoOutlineEvent(string p)
     {
@@ -60,7 +59,7 @@ public class UIBtnBoxChooseActive : MonoBehaviour {
     public void btnInfoWare_Click()
     {
         SoundManager.PlaySFX(SoundManager.Load("Button click"), false, 0, float.MaxValue, float.MaxValue, new Vector3());
-        EventDispatcher.PostEvent(this, EventID.OnClickbtnWaredrop, _MySkin);
+        EventDispatcherExtension.PostEvent(this, EventID.OnClickbtnWaredrop, _MySkin);
     }
 	
 }

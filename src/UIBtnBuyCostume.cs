@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using Assets.Scripts.Singleton;
-using SgLib;
 /// <summary>
 /// Shop button for one costume that is not yet owned; it hides once the costume is bought.
 /// </summary>
@@ -13,7 +12,7 @@ public class UIBtnBuyCostume : MonoBehaviour {
     public UIShopCostumeKey _UIShopKey;
     void Awake()
     {
-        EventDispatcher.RegisterListener(this, EventID.OnBuyCostumeID, (param) => OnbuyCostumeID((string)param));
+        EventDispatcherExtension.RegisterListener(this, EventID.OnBuyCostumeID, (param) => OnbuyCostumeID((string)param));
     } 
     /// <summary>
     /// Only the button for the costume just bought re-checks itself, and it then hides.
@@ -41,7 +40,7 @@ public class UIBtnBuyCostume : MonoBehaviour {
     public void btnAvatar_Click()
     {
         SoundManager.PlaySFX(SoundManager.Load("Button click"), false, 0, float.MaxValue, float.MaxValue, new Vector3());
-        EventDispatcher.PostEvent(this,EventID.OnClickbtnCostume,_MyInfo);
+        EventDispatcherExtension.PostEvent(this,EventID.OnClickbtnCostume,_MyInfo);
     }
     public void CheckBuyedActiveBtn()
     {

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Assets.Scripts.Singleton;
-using I2.Loc;
-using TMPro;
 /// <summary>
 /// The harder-mode button unlocks only when the stored over-level-5 flag is not 0.
 /// </summary>

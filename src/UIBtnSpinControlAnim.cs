@@ -12,7 +12,7 @@ public class UIBtnSpinControlAnim : MonoBehaviour {
 	void Start () {
         // The event payload is cast to int, so posters of OnchangeNumberSpin must send the new
         // spin count as an int.
-        EventDispatcher.RegisterListener(this, EventID.OnchangeNumberSpin, (param) => OnchangeNumberSpinEvent(param));
+        EventDispatcherExtension.RegisterListener(this, EventID.OnchangeNumberSpin, (param) => OnchangeNumberSpinEvent(param));
         
         int numberspin = Singleton<StorageLocal>.Instance.GetNumberSpinning();
         if (numberspin > 0)

@@ -3,8 +3,6 @@ using UnityEngine.UI;
 using Assets.Scripts.Singleton;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
-using I2.Loc;
-using TMPro;
 
 /// <summary>
 /// Spin button that is disabled and shows a lock whenever the stored spin count is 0 or less.

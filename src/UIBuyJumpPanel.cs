@@ -46,7 +46,7 @@ public class UIBuyJumpPanel : MonoBehaviour {
                 drag.setOnStart();
             }
             // Posted after storage is updated, so listeners see the bought jump.
-            EventDispatcher.PostEvent(this, EventID.OnPlayerClickBuyedJumpType);
+            EventDispatcherExtension.PostEvent(this, EventID.OnPlayerClickBuyedJumpType);
             ClickCancle();
         }
         else

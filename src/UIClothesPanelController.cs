@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using SgLib;
 using Assets.Scripts.Singleton;
 /// <summary>
 /// Switches between the costume shop and the wardrobe, and keeps the gold label up to date.
@@ -16,7 +15,7 @@ public class UIClothesPanelController : MonoBehaviour {
     {
         _UIShopManager = ShopCostumePanel.GetComponent<UIShopCustomeManager>();
         _UIWare = BoxPanel.GetComponent<UIWardrobe>();
-        EventDispatcher.RegisterListener(this, EventID.OnChangeGold, (param) => OnchangGoldEvent(param));
+        EventDispatcherExtension.RegisterListener(this, EventID.OnChangeGold, (param) => OnchangGoldEvent(param));
         int goldstorage = Assets.Scripts.Singleton.Singleton<Assets.Scripts.Singleton.StorageLocal>.Instance.getGold();
         // "n3" adds group separators and three decimals; splitting at '.' keeps the integer part,
         // so 12345 becomes "12,345". This relies on a culture that uses '.' as its decimal mark.

@@ -58,7 +58,7 @@ public class UIGiftLuchkyWheel : MonoBehaviour
             _thisGo.SetActive(false);
         }
     }
-    public void setonStart(ItemSpinType _Type, ItemSpinObjectableScript _ItemSpin, skinsObjectableScript MySkin, ItemObjectableScript item, JumpTypeObjectableScript _JumpType)
+    public void setonStart(ItemSpinType _Type, ItemSpinObjectableScript _ItemSpin, skinsObjectableScript MySkin = null, ItemObjectableScript item = null, JumpTypeObjectableScript _JumpType = null)
     {
 
         _Types = _Type;

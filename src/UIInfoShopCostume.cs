@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using SgLib;
 using Assets.Scripts.Singleton;
 /// <summary>
 /// Detail panel for the costume picked in the shop; _key and txtCost are what Buyitem_Click reads.
@@ -20,7 +19,7 @@ public class UIInfoShopCostume : MonoBehaviour {
 	void Start ()
     {
         // The payload is cast to skinsObjectableScript, so OnClickbtnCostume must carry one.
-        EventDispatcher.RegisterListener(this, EventID.OnClickbtnCostume, (param) => OnClickbtnCostumeEvent((skinsObjectableScript)param));
+        EventDispatcherExtension.RegisterListener(this, EventID.OnClickbtnCostume, (param) => OnClickbtnCostumeEvent((skinsObjectableScript)param));
         txtNameAvatar.text = _DefaultKey;
         ImgInfo.sprite = DefaultAvatar;
         ImgInfo.SetNativeSize();

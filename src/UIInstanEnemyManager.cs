@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.AI;
 
 /// <summary>
 /// Spawns one enemy every timeInSec seconds at a random spawn point under MapParrent. Each enemy is

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Assets.Scripts.Singleton;
-using SgLib;
 
 /// <summary>
 /// Lists the costumes not yet bought and handles buying the one shown in the info panel.
@@ -70,7 +69,7 @@ public class UIShopCustomeManager : MonoBehaviour {
                 // Ownership is saved before the event is posted, so buttons that check storage
                 // hide themselves.
                 Singleton<StorageShopCustome>.Instance.CostumeSetState(key, true);
-                EventDispatcher.PostEvent(this, EventID.OnBuyCostumeID, key);
+                EventDispatcherExtension.PostEvent(this, EventID.OnBuyCostumeID, key);
                 // Resets the info panel to the default after a purchase so the same costume cannot
                 // be bought again.
                 _UIInfo.setonStart(null);

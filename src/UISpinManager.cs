@@ -3,8 +3,6 @@ using UnityEngine.UI;
 using Assets.Scripts.Singleton;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
-using I2.Loc;
-using TMPro;
 
 public class UISpinManager : MonoBehaviour
 {

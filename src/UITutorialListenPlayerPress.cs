@@ -1,5 +1,3 @@
-using Assets.Scripts.AssemblyCSharp;
-using Tacticsoft;
 using UnityEngine;
 
 /// <summary>

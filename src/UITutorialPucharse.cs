@@ -1,6 +1,4 @@
-using Assets.Scripts.AssemblyCSharp;
 using Assets.Scripts.Singleton;
-using Tacticsoft;
 using UnityEngine;
 using UnityEngine.UI;
 

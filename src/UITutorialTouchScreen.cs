@@ -1,4 +1,3 @@
-using Assets.Scripts.AssemblyCSharp;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,3 @@
-using Assets.Scripts.AssemblyCSharp;
-using DG.Tweening;
-using Tacticsoft;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using SgLib;
 using Assets.Scripts.Singleton;
 
 /// <summary>
@@ -25,7 +24,7 @@ public class UIWardrobe : MonoBehaviour {
        // Buttons are built in Awake before the listener is registered, so this object misses the
        // clicks those buttons post while setting up.
        SetonStart();
-       EventDispatcher.RegisterListener(this, EventID.OnClickbtnWaredrop, (param) => OnClickbtnWaredropEvent((skinsObjectableScript)param));
+       EventDispatcherExtension.RegisterListener(this, EventID.OnClickbtnWaredrop, (param) => OnClickbtnWaredropEvent((skinsObjectableScript)param));
 
    }
     void OnClickbtnWaredropEvent(skinsObjectableScript param)
@@ -90,8 +89,8 @@ public class UIWardrobe : MonoBehaviour {
         if(param!=null)
         {
             Singleton<StorageShopCustome>.Instance.setCostumeisChoosed(param.Key,true);
-            EventDispatcher.PostEvent(this,EventID.OnReLoadoOutline,param.Key);
-            EventDispatcher.PostEvent(this, EventID.OnChangeSkinPlayer, param);
+            EventDispatcherExtension.PostEvent(this,EventID.OnReLoadoOutline,param.Key);
+            EventDispatcherExtension.PostEvent(this, EventID.OnChangeSkinPlayer, param);
 
             btnEquip.SetActive(false);
             btnUnEquip.SetActive(true);
@@ -112,7 +111,7 @@ public class UIWardrobe : MonoBehaviour {
         if (check)
         { 
             Singleton<StorageShopCustome>.Instance.setCostumeisChoosed(_MySkin.Key, false);
-            EventDispatcher.PostEvent(this, EventID.OnUnEquipClick);
+            EventDispatcherExtension.PostEvent(this, EventID.OnUnEquipClick);
             btnUnEquip.SetActive(false);
             btnEquip.SetActive(true);
         }

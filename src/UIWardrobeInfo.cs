@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using SgLib;
 using Assets.Scripts.Singleton;
 /// <summary>
 /// Wardrobe detail panel; _Myskin is what UIWardrobe equips.
@@ -18,7 +17,7 @@ public class UIWardrobeInfo : MonoBehaviour {
     public Sprite _DefSprite;
     void Awake()
     {
-        EventDispatcher.RegisterListener(this, EventID.OnClickbtnWaredrop, (param) => OnClickbtnWaredropEvent((skinsObjectableScript)param));
+        EventDispatcherExtension.RegisterListener(this, EventID.OnClickbtnWaredrop, (param) => OnClickbtnWaredropEvent((skinsObjectableScript)param));
         txtCostumeName.text = _Dskin;
         txtDescription.text = string.Empty;
         ImgInfo.sprite = _DefSprite;

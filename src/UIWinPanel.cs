@@ -1,4 +1,3 @@
-using Assets.Scripts.AssemblyCSharp;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using SgLib;
 using Assets.Scripts.Singleton;
 /// <summary>
 /// Locks its button while the costume selected in the wardrobe is already equipped.
@@ -15,7 +14,7 @@ public class UIbtnActiveBoxControl : MonoBehaviour {
     private skinsObjectableScript _SkinisChoosed;
 	// Use this for initialization
 	void Start () {
-        EventDispatcher.RegisterListener(this, EventID.OnClickbtnWaredrop, (param) => OnClickbtnWaredropEvent((skinsObjectableScript)param));
+        EventDispatcherExtension.RegisterListener(this, EventID.OnClickbtnWaredrop, (param) => OnClickbtnWaredropEvent((skinsObjectableScript)param));
        
 	    _btnButton.GetComponent<Button>();
 	    if (isChoosed)

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Assets.Scripts.Singleton;
-using I2.Loc;
 using UnityEngine.SceneManagement;
 
 public class UIbtnSelectLevel : MonoBehaviour

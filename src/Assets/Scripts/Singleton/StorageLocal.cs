@@ -1,6 +1,4 @@
 using UnityEngine;
-using uCPf;
-using Objectable;
 using System;
 using UnityEngine.UI;
 
