@@ -23,13 +23,13 @@ public static partial class LevelScenes
         ui.BtnMenuBg = Tab("BtnMenuBg", t, ui.MenuPanel_Click);
         ui.BtnBloodBg = Tab("BtnBloodBg", t, ui.BloodPanel_Click);
         ui.BtnSoundBg = Tab("BtnSoundBg", t, ui.SoundPanel_Click);
+        Btn("btnContinue", t, gc.setContinuePanelMenu_Click);
+        Btn("btnHome", t, gc.LoadStartScene_Click);
 
         UIMenuControl control = Build.Add<UIMenuControl>("BGMenuPanel", t);
         ui.BGMenuPanel = control.gameObject;
         control._ToogleSlowmotionOnStart = NewToggle("_ToogleSlowmotionOnStart", control.transform, control.OnToogleSLowmotionOnStart_Click);
         control._ToogleSlowmotionOnKill = NewToggle("_ToogleSlowmotionOnKill", control.transform, control.OnToogleSLowmotionOnKill_Click);
-        Btn("btnContinue", control.transform, gc.setContinuePanelMenu_Click);
-        Btn("btnHome", control.transform, gc.LoadStartScene_Click);
 
         UIHealthPanel blood = Build.Add<UIHealthPanel>("BGBloodPanel", t);
         ui.BGBloodPanel = blood.gameObject;

@@ -169,7 +169,7 @@ public static class Prefabs
         List<CollisionControler> collisions = new List<CollisionControler>();
         Dictionary<string, Rigidbody2D> parts = new Dictionary<string, Rigidbody2D>();
 
-        // name, position, the body it hangs from
+        // A limb: skin sprite, costume sprite, hit flash, and a hinge to the body it hangs from.
         Rigidbody2D Limb(string name, float x, float y, Rigidbody2D connected)
         {
             Rigidbody2D rb = Part(name, t, x, y, connected);

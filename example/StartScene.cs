@@ -19,6 +19,8 @@ public static class StartScene
         Camera camera = Build.Add<Camera>("Main Camera", null, "MainCamera");
         camera.orthographic = true;
 
+        // First, so that its Awake counts the launch before the flash sale reads the counts.
+        Build.Add<DevOne.LocalAnalytic.LocalAnalytic>("LocalAnalytic");
         Build.Add<AllMapLoaded>("AllMapLoaded");
         Build.Add<OneSignalController>("OneSignalController");
         ObjectPool pool = Build.Add<ObjectPool>("ObjectPool", null, "ObjectPool");

@@ -33,7 +33,7 @@ public class BtnFlashSales : MonoBehaviour
 
     public void btnFs_Click()
     {
-        // idex comes from FS_IDEX in storage and must be a valid index into packs.
+        // idex comes from SALE_INDEX in storage and must be a valid index into packs.
         packs[idex].SetActive(true);
 
     }

@@ -24,12 +24,12 @@ public class FlashSalesLocal :Singleton<FlashSalesLocal>
 
     public void setSalesIndex(int idex)
     {
-        PlayerPrefs.SetInt("FS_IDEX",idex);
+        PlayerPrefs.SetInt("SALE_INDEX",idex);
     }
     public int getSalesIdex()
     {
         // Defaults to 0 when no sale index was ever saved.
-        return PlayerPrefs.GetInt("FS_IDEX");
+        return PlayerPrefs.GetInt("SALE_INDEX");
     }
     #endregion
 

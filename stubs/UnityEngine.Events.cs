@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Events: UnityEvent and UnityEvent<T0> holding runtime listeners
+// Stand-in for Unity's UnityEngine.Events: UnityEvent and UnityEvent<T0> holding their listeners
 // (UnityAction delegates) and calling them in the order they were added.
 using System.Collections.Generic;
 
@@ -9,7 +9,7 @@ namespace UnityEngine.Events
 
     public class UnityEvent
     {
-        readonly List<UnityAction> listeners = new List<UnityAction>();
+        List<UnityAction> listeners = new List<UnityAction>();
 
         public void AddListener(UnityAction call) => listeners.Add(call);
         public void RemoveListener(UnityAction call) => listeners.Remove(call);
@@ -22,7 +22,7 @@ namespace UnityEngine.Events
 
     public class UnityEvent<T0>
     {
-        readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+        List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 
         public void AddListener(UnityAction<T0> call) => listeners.Add(call);
         public void RemoveListener(UnityAction<T0> call) => listeners.Remove(call);
