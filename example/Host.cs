@@ -227,7 +227,8 @@ public static class Host
         if (objectName != null && (go = Need(objectName)) == null) return;
         UnityHost.SetMouse(new Vector3(x, y, 0));
         UnityHost.SetMouseButton(down);
-        if (go != null) UnityHost.Send(go, down ? "OnMouseDown" : "OnMouseUp");
+        string method = down ? "OnMouseDown" : "OnMouseUp";
+        if (go != null && UnityHost.Send(go, method) == 0) Out.WriteLine("no method " + method + " on " + objectName);
     }
 
     static void Drag(string objectName, string targetName)
@@ -247,7 +248,7 @@ public static class Host
         if (go == null || other == null) return;
         Collider2D collider = other.GetComponent<Collider2D>();
         if (collider == null) Out.WriteLine("no collider on " + otherName);
-        else UnityHost.Send(go, "OnTriggerEnter2D", collider);
+        else if (UnityHost.Send(go, "OnTriggerEnter2D", collider) == 0) Out.WriteLine("no method OnTriggerEnter2D on " + objectName);
     }
 
     /// <summary>Each side gets a Collision2D about the other: the other's velocity relative to it
@@ -260,8 +261,9 @@ public static class Host
         Vector2 dir = pa - pb;
         dir = dir.magnitude > 0 ? dir.normalized : Vector2.right;
         ContactPoint2D contact = new ContactPoint2D((pa + pb) / 2);
-        UnityHost.Send(a, "OnCollisionEnter2D", new Collision2D(b, dir * speed, contact));
-        UnityHost.Send(b, "OnCollisionEnter2D", new Collision2D(a, -dir * speed, contact));
+        int called = UnityHost.Send(a, "OnCollisionEnter2D", new Collision2D(b, dir * speed, contact))
+            + UnityHost.Send(b, "OnCollisionEnter2D", new Collision2D(a, -dir * speed, contact));
+        if (called == 0) Out.WriteLine("no method OnCollisionEnter2D on " + objectName + " or " + otherName);
     }
 
     /// <summary>The object's active state, then one line per UI value in its hierarchy.</summary>

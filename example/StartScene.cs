@@ -19,7 +19,7 @@ public static class StartScene
         Camera camera = Build.Add<Camera>("Main Camera", null, "MainCamera");
         camera.orthographic = true;
 
-        // First, so that its Awake counts the launch before the flash sale reads the counts.
+        // Before FlashSales and SaleOffController, whose Awake reads the launch counts it keeps.
         Build.Add<DevOne.LocalAnalytic.LocalAnalytic>("LocalAnalytic");
         Build.Add<AllMapLoaded>("AllMapLoaded");
         Build.Add<OneSignalController>("OneSignalController");
@@ -93,7 +93,7 @@ public static class StartScene
         }
 
         UIInstanEnemyManager enemies = Build.Add<UIInstanEnemyManager>("UIInstanEnemyManager", map.transform);
-        enemies.EnemyPref = Prefabs.Enemy;
+        enemies.EnemyPref = Prefabs.EnemyStartScene;
         enemies.MapParrent = map.transform;
         enemies.ListPostion = new Transform[3];
         for (int i = 0; i < 3; i++)
@@ -176,8 +176,8 @@ public static class StartScene
         wheel.BtnSpin = btnSpin.gameObject;
 
         UIGiftLuchkyWheel gift = Build.Add<UIGiftLuchkyWheel>("GiftWheel", t);
-        gift.Winparticle = UnityHost.Prefab(() => Build.Obj("Winparticle"));
-        gift.CoinParticle = UnityHost.Prefab(() => Build.Obj("CoinParticle"));
+        gift.Winparticle = Prefabs.Particle;
+        gift.CoinParticle = Prefabs.Particle;
         gift.txtTopGiftWheel = Build.Add<Text>("txtTopGiftWheel", gift.transform);
         Button ok = Build.Add<Button>("btnOk", gift.transform);
         ok.onClick.AddListener(gift.BtnOk_Click);
