@@ -252,7 +252,8 @@ public static class Host
     }
 
     /// <summary>Each side gets a Collision2D about the other: the other's velocity relative to it
-    /// (towards it, of the given magnitude) and one contact at the midpoint.</summary>
+    /// (towards it, of the given magnitude) and one contact at the midpoint; OnCollisionEnter2D,
+    /// then OnCollisionStay2D as on the next physics step while they still touch.</summary>
     static void Collide(string objectName, string otherName, float speed)
     {
         GameObject a = Need(objectName), b = Need(otherName);
@@ -264,6 +265,8 @@ public static class Host
         int called = UnityHost.Send(a, "OnCollisionEnter2D", new Collision2D(b, dir * speed, contact))
             + UnityHost.Send(b, "OnCollisionEnter2D", new Collision2D(a, -dir * speed, contact));
         if (called == 0) Out.WriteLine("no method OnCollisionEnter2D on " + objectName + " or " + otherName);
+        UnityHost.Send(a, "OnCollisionStay2D", new Collision2D(b, dir * speed, contact));
+        UnityHost.Send(b, "OnCollisionStay2D", new Collision2D(a, -dir * speed, contact));
     }
 
     /// <summary>The object's active state, then one line per UI value in its hierarchy.</summary>

@@ -86,6 +86,8 @@ public static partial class LevelScenes
         Btn("btnAdd", power.transform, power.btnAddPower_Click);
         Btn("btnSub", power.transform, power.btnSubPower_Click);
         UIControlUpdatePlayer rotate = Upgrade("Rotate", t, false);
+        // Start labels both rows with CostBuy; the rotation row's step is CostBuyPower.
+        rotate.CostBuy = rotate.CostBuyPower;
         Btn("btnAdd", rotate.transform, rotate.btnAddUpDateRotate_Click);
         Btn("btnSub", rotate.transform, rotate.btnSubUpdateRotate_Click);
         Btn("btnPowerOff", t, ui.btnPowerOff_Click);
@@ -196,9 +198,11 @@ public static partial class LevelScenes
             item.txtCost = txtCost;
         }
 
+        // The slots sit in a layout group too: a style dragged out of a slot disables its grid.
+        Transform slots = Build.Add<GridLayoutGroup>("Slots", t).transform;
         for (int i = 0; i < ui._ListChoose.Length; i++)
         {
-            Slot slot = Build.Add<Slot>("JumpType" + i, t);
+            Slot slot = Build.Add<Slot>("JumpType" + i, slots);
             slot.gameObject.AddComponent<Image>();
             ui._ListChoose[i].JumpType = slot.gameObject;
         }

@@ -15,13 +15,14 @@ public static partial class LevelScenes
     {
         UITutorialManager manager = gc.gameObject.AddComponent<UITutorialManager>();
 
-        // The red targets the player must reach (Place, so landing there counts); the component that
-        // posts OnPlayerCollisionTargetHelp1 when the player reaches one is not in the game's code yet.
+        // The red targets the player must reach (Place, so landing there counts); each posts
+        // OnPlayerCollisionTargetHelp1 when the player's body first lands on it.
         GameObject[] targets = new GameObject[TargetPositions.Length];
         for (int i = 0; i < targets.Length; i++)
         {
             targets[i] = Build.Obj("Target" + (i + 1), null, "Place");
             targets[i].AddComponent<BoxCollider2D>();
+            targets[i].AddComponent<UITutorial_TargetHelp1>();
             targets[i].transform.position = TargetPositions[i];
         }
 
@@ -93,6 +94,8 @@ public static partial class LevelScenes
         panel._GameController = gc.gameObject;
         panel.isGoodJob = goodJob;
         panel._txtCaption = Build.Add<Text>("_txtCaption", panel.transform);
+        // As authored: the first popup shows before its Awake has registered the caption listener.
+        panel._txtCaption.text = goodJob ? "WELL DONE !" : "Again !";
         Btn("btnOk", panel.transform, panel.GoodJob_Ok_Click);
         return Hidden(panel.gameObject);
     }

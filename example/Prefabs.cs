@@ -482,6 +482,8 @@ public static class Prefabs
 
         MapControlInstantEnemy spawner = root.AddComponent<MapControlInstantEnemy>();
         spawner.EnemyPref = new GameObject[] { Enemy };
+        // MapController spawns them when it loads the map; a second spawn in Start would hide these.
+        spawner.active = false;
         spawner._ListEnemy = new List<GameObject>();
         Transform[] points = new Transform[enemies];
         for (int i = 0; i < enemies; i++)

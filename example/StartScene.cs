@@ -42,8 +42,12 @@ public static class StartScene
         killer.ImageLock = Build.Add<Image>("ImageLock", killer.transform).gameObject;
 
         GameObject pnBtn = Build.Obj("pnBtn", root);
-        ui.btnFreeSpin = Build.Obj("btnFreeSpin", pnBtn.transform);
-        ui.btnSpin250Gold = Build.Obj("btnSpin250Gold", pnBtn.transform);
+        Button freeSpin = Build.Add<Button>("btnFreeSpin", pnBtn.transform);
+        freeSpin.onClick.AddListener(ui.FreeSpin_Click);
+        ui.btnFreeSpin = freeSpin.gameObject;
+        Button spin250Gold = Build.Add<Button>("btnSpin250Gold", pnBtn.transform);
+        spin250Gold.onClick.AddListener(ui.ShowAds);
+        ui.btnSpin250Gold = spin250Gold.gameObject;
 
         GameObject loadingPanel = Build.Obj("LoadingPanel", root);
         loadingPanel.SetActive(false);

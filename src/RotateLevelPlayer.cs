@@ -40,11 +40,11 @@ public class RotateLevelPlayer : MonoBehaviour {
     public void LevelRotateUpdateSubforce()
     {
         int CurrentNumLv = StorageLocal.Instance.getLevelRotateForce();
-        if (CurrentNumLv < 0)
+        if (CurrentNumLv > 0)
         {
             CurrentNumLv--;
         }
-        if (CurrentNumLv > 0)
+        if (CurrentNumLv >= 0)
         {
             _PlayerCtrl.swingForce = _LevelUpdateRotation[CurrentNumLv].PlayerForce;
             _PlayerCtrl.speedRotate = _LevelUpdateRotation[CurrentNumLv].speedRotate;

@@ -126,8 +126,8 @@ public class UIControlUpdatePlayer : MonoBehaviour
                     Assets.Scripts.Singleton.StorageLocal.Instance.setGold(MyGold);
                     // Gold is written before the level, so the player and stored state only change
                     // after payment.
-                    this._GameCtr.PlayerUpdateLevelForceAdd();
                     Assets.Scripts.Singleton.StorageLocal.Instance.SetLevelForce(Level);
+                    this._GameCtr.PlayerUpdateLevelForceAdd();
                     MaxLevelBuyit = Level;
                     Assets.Scripts.Singleton.StorageLocal.Instance.SetMaxLevelForce(MaxLevelBuyit);
                 }
@@ -143,8 +143,8 @@ public class UIControlUpdatePlayer : MonoBehaviour
             }
             else
             {
-                this._GameCtr.PlayerUpdateLevelForceAdd();
                 Assets.Scripts.Singleton.StorageLocal.Instance.SetLevelForce(Level);
+                this._GameCtr.PlayerUpdateLevelForceAdd();
             }
 
             OffHealth();
@@ -187,8 +187,8 @@ public class UIControlUpdatePlayer : MonoBehaviour
                 {
                     MyGold = MyGold - (CostBuyPower * (LevelRotate - 1));
                     Assets.Scripts.Singleton.StorageLocal.Instance.setGold(MyGold);
-                    this._GameCtr.PlayerUpdateRotateForceAdd();
                     Assets.Scripts.Singleton.StorageLocal.Instance.setLevelRotateForce(LevelRotate);
+                    this._GameCtr.PlayerUpdateRotateForceAdd();
                     MaxLevelRotateBuyit = LevelRotate;
                     Assets.Scripts.Singleton.StorageLocal.Instance.setMaxLevelRotateForce(MaxLevelRotateBuyit);
                 }
@@ -201,8 +201,8 @@ public class UIControlUpdatePlayer : MonoBehaviour
             }
             else
             {
-                this._GameCtr.PlayerUpdateRotateForceAdd();
                 Assets.Scripts.Singleton.StorageLocal.Instance.setLevelRotateForce(LevelRotate);
+                this._GameCtr.PlayerUpdateRotateForceAdd();
             }
 
             OffHealth();

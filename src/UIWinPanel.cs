@@ -42,7 +42,7 @@ public class UIWinPanel : MonoBehaviour {
 		Time.timeScale = 1.0f;
 		// Reward is 150 plus level times a random 0 to 9; at level 4 with a roll of 5 that gives
 		// 170.
-		Dolar = Dolar + StorageLocal.Instance.Level * Random.Range (0, 10);
+		Dolar = 150 + StorageLocal.Instance.Level * Random.Range (0, 10);
 		int temDolar = StorageLocal.Instance.getGold ();
 		temDolar += Dolar;
 		// Gold is saved before the count-up, so the reward stands even if the animation is cut
@@ -70,8 +70,8 @@ public class UIWinPanel : MonoBehaviour {
 
 	void OnDisable ()
 	{
-		GetComponentInChildren<TweenScale> ().ResetToBeginning ();
-		GetComponentInChildren<TweenPosition> ().ResetToBeginning ();
+		GetComponentInChildren<TweenScale> (true).ResetToBeginning ();
+		GetComponentInChildren<TweenPosition> (true).ResetToBeginning ();
 	}
 
 	public void OnActiveEffect ()

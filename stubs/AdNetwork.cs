@@ -12,8 +12,12 @@ namespace AdNetwork
             if (onLoaded != null) onLoaded();
         }
 
+        /// <summary>Ads shown so far (stand-in only: what the player would have seen).</summary>
+        public static int ShownCount { get; private set; }
+
         public void Show(System.Action onWatched)
         {
+            ShownCount++;
             IsLoaded = false;
             if (onWatched != null) onWatched();
         }

@@ -42,9 +42,10 @@ namespace UnityEngine
         public static void SetMouse(Vector3 screenPosition) => Input.mousePosition = screenPosition;
         public static void SetMouseButton(bool down)
         {
+            // A pointer moved while held is no new press.
+            if (down && !Input.held) Input.downFrame = Time.frameCount + 1;
+            else if (!down) Input.upFrame = Time.frameCount + 1;
             Input.held = down;
-            if (down) Input.downFrame = Time.frameCount + 1;
-            else Input.upFrame = Time.frameCount + 1;
         }
 
         /// <summary>Calls a method by name on each MonoBehaviour of the target that has one taking args.Length parameters.</summary>

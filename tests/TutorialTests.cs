@@ -1,38 +1,99 @@
-using System;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
-using Xunit.Abstractions;
 
 public class TutorialTests
 {
-    readonly ITestOutputHelper log;
-    public TutorialTests(ITestOutputHelper log) { this.log = log; }
-
-    void State(string at)
+    /// <summary>A new player's Adventure: the loading panel's 3 seconds, then the Tutorial scene.</summary>
+    static void StartTutorial()
     {
-        PlayerController p = UnityEngine.Object.FindObjectOfType<PlayerController>();
-        GameController gc = UnityEngine.Object.FindObjectOfType<GameController>();
-        TouchScreen t = UnityEngine.Object.FindObjectOfType<TouchScreen>();
-        log.WriteLine($"{at}: ts={Time.timeScale} jumped={p.isjumped} fly={p.isFly} canInput={p.CanInputMouse} startRestart={gc.isStartRestart} canRestart={gc.isCanRestart} count={gc.countimetimeCaculatorBeforeReStart} touch: can={t.Cantouch} click={t.Clicking} dir={t.isChoosedDirec} dd={t.isChoosseDieced} pushjump={gc.CanPushtoJump} errs={UnityHost.Errors.Count}");
+        Play.NewGame();
+        Play.Do("call UIStartScreen Adventure_Click", "frames 200");
+        Assert.Equal("Tutorial", SceneManager.GetActiveScene().name);
+    }
+
+    /// <summary>One try: hold and release, the slow-motion zone, the tap on the target, the jump,
+    /// landing on <paramref name="ground"/>, the countdown and its end (the animation event).</summary>
+    static void Try(string ground)
+    {
+        Play.Do("call GameController PointerDown_Click", "frames 1", "call GameController PointerUp_Click", "frames 5",
+            "trigger PlayerController SLOWMOTION", "frames 1", "mouse down 500 300 TouchScreen");
+        Land(ground);
+    }
+
+    static void Land(string ground)
+    {
+        Play.Do("frames 1", "mouse up 500 300 TouchScreen", "frames 5", "call PlayerController PlayerAnimsetoff", "frames 20",
+            "collide BodyTop " + ground + " 20", "trigger PlayerController " + ground, "frames 250",
+            "call CountinPanel ActiveResetPanel", "frames 1", "call UITutorial_TopPn Next");
+    }
+
+    static string Hint => Play.Get<Text>("UITutorial_TopPn/txtTop").text;
+
+    [Fact]
+    public void NewPlayerGoesThroughEveryStepAndThenAdventureOpensLevelSelect()
+    {
+        StartTutorial();
+        for (int i = 1; i <= 3; i++)
+        {
+            Try("Target" + i);
+            Assert.Equal("Jump to the RED AREA for 3 times(" + i + " / 3)", Hint);
+            Assert.True(Play.Find("_GoodjobPn").activeSelf);
+            Play.Do("click _GoodjobPn/btnOk", "frames 2");
+        }
+        Assert.True(Play.Find("pnHelp2").activeInHierarchy);
+
+        // Step 1: bonus gold, then buying a jump style.
+        Play.Do("click pnHelp2/btnOk", "frames 2", "click BonusGold/btnOk", "frames 1");
+        Assert.Equal(500, Play.Storage.getGold());
+        Play.Do("click TutorialPucharse/btnChooseJump", "frames 2", "click items0", "frames 1", "click _BuyJumpPanel/btnBuy", "frames 1");
+        Assert.Equal(400, Play.Storage.getGold());
+
+        // Step 2: the bought style into the third slot, close, choose it, release.
+        Play.Do("drag items0 JumpType2", "frames 1", "click btnXChooseJump", "frames 2");
+        Assert.True(Play.Find("pnHelp3").activeSelf);
+        Play.Do("click ChooseJump2", "frames 2");
+        Assert.False(Play.Get<Image>("btnStart/ImgLock").enabled);
+        Try("Target3");
+        Assert.True(Play.Find("_CompletedPn").activeSelf);
+        Assert.Contains("ISNEVERPLAY=1", Play.Do("prefs"));
+
+        Play.Do("click _CompletedPn/btnOk", "frames 2", "call UIStartScreen Adventure_Click", "frames 200");
+        Assert.Equal("StartScene", SceneManager.GetActiveScene().name);
+        Assert.True(Play.Find("BGSelectMap").activeInHierarchy);
+        Play.NoErrors();
     }
 
     [Fact]
-    public void Debug()
+    public void StepZeroCountsEachRedTargetOnceAndAMissShowsAgain()
     {
-        Play.NewGame();
-        log.WriteLine(Play.Do("call UIStartScreen Adventure_Click", "frames 200", "call GameController PointerDown_Click", "frames 1", "call GameController PointerUp_Click", "frames 5"));
-        State("after release");
-        log.WriteLine(Play.Do("trigger PlayerController SLOWMOTION", "frames 1"));
-        State("slowmo");
-        log.WriteLine(Play.Do("mouse down 500 300 TouchScreen", "frames 1", "mouse up 500 300 TouchScreen", "frames 5"));
-        State("tap");
-        log.WriteLine(Play.Do("trigger PlayerController FLAG", "frames 20"));
-        State("flag");
-        log.WriteLine(Play.Do("collide BodyTop Target1 20", "trigger PlayerController Target1", "frames 20"));
-        State("target");
-        log.WriteLine(Play.Do("frames 250"));
-        State("later");
-        foreach (var e in UnityHost.Errors) log.WriteLine(e.ToString());
+        StartTutorial();
+        Assert.Contains("is not clickable", Play.Do("click ChooseJump2"));
+        Assert.False(Play.Find("Target2").activeSelf);
+
+        // Holding turns the hint aqua; the slow-motion zone freezes time until the tap.
+        Play.Do("call GameController PointerDown_Click", "frames 1");
+        Assert.Equal(Color.cyan, Play.Get<Text>("UITutorial_TopPn/txtTop").color);
+        Play.Do("call GameController PointerUp_Click", "frames 5", "trigger PlayerController SLOWMOTION", "frames 1");
+        Assert.Equal(0f, Time.timeScale);
+        Play.Do("mouse down 500 300 TouchScreen");
+        Assert.Equal(1f, Time.timeScale);
+
+        // Landing on plain ground: again, nothing counted; OK restarts at step 0.
+        Land("Place");
+        Assert.Equal("Again !", Play.Get<Text>("_AgainPn/_txtCaption").text);
+        Assert.False(Play.Find("_GoodjobPn").activeSelf);
+        Play.Do("click _AgainPn/btnOk", "frames 2");
+        Assert.True(Play.Find("pnHelp1").activeInHierarchy);
+
+        Try("Target1");
+        Assert.True(Play.Find("Target2").activeSelf);
+        Play.Do("click _GoodjobPn/btnOk", "frames 2");
+        // The same target again does not count.
+        Try("Target1");
+        Assert.True(Play.Find("_AgainPn").activeSelf);
+        Assert.False(Play.Find("Target3").activeSelf);
+        Play.NoErrors();
     }
 }
