@@ -111,6 +111,16 @@ public static class Prefabs
         return go;
     }
 
+    /// <summary>What every map starts with: the run-up platform, the SLOWMOTION zone where the aim
+    /// starts, FLAG at its end (forced jump) and a Trap below.</summary>
+    static void RunUp(Transform t)
+    {
+        Solid("Platform", t, 10f, -3f, "Platform");
+        Zone("SLOWMOTION", t, 22f, 0f, "SLOWMOTION");
+        Zone("FLAG", t, 30f, 0f, "FLAG");
+        Solid("Trap", t, 40f, -6f, "Trap");
+    }
+
     /// <summary>A body part: sprite, rigidbody, collider and a hinge to the parent body.</summary>
     static Rigidbody2D Part(string name, Transform parent, float x, float y, Rigidbody2D connected, string tag = null)
     {
@@ -384,10 +394,7 @@ public static class Prefabs
     {
         GameObject root = Build.Obj("map" + n, null, "Platform");
         Transform t = root.transform;
-        Solid("Platform", t, 10f, -3f, "Platform");
-        Zone("SLOWMOTION", t, 22f, 0f, "SLOWMOTION");
-        Zone("FLAG", t, 30f, 0f, "FLAG");
-        Solid("Trap", t, 40f, -6f, "Trap");
+        RunUp(t);
         Solid("Place", t, 50f, -4f, "Place");
 
         // A pad whose collider is a child: CollisionControler reads buffer from the parent.
@@ -474,10 +481,7 @@ public static class Prefabs
     {
         GameObject root = Build.Obj("killermode" + n, null, "Platform");
         Transform t = root.transform;
-        Solid("Platform", t, 10f, -3f, "Platform");
-        Zone("SLOWMOTION", t, 22f, 0f, "SLOWMOTION");
-        Zone("FLAG", t, 30f, 0f, "FLAG");
-        Solid("Trap", t, 40f, -6f, "Trap");
+        RunUp(t);
         Solid("PlatformLanding", t, 60f, -3f, "Platform");
 
         MapControlInstantEnemy spawner = root.AddComponent<MapControlInstantEnemy>();

@@ -86,7 +86,7 @@ namespace UnityEngine
             Engine.activeScene = string.Empty;
             Engine.fixedAccumulator = 0;
             Time.timeScale = 1; Time.fixedDeltaTime = 0.02f; Time.deltaTime = 0; Time.unscaledDeltaTime = 0;
-            Time.time = 0; Time.unscaledTime = 0; Time.realtimeSinceStartup = 0; Time.frameCount = 0;
+            Time.time = 0; Time.realtimeSinceStartup = 0; Time.frameCount = 0;
             Input.held = false; Input.downFrame = Input.upFrame = -1; Input.mousePosition = Vector3.zero;
             PlayerPrefs.values = null;
             QuitRequested = false;
@@ -199,12 +199,10 @@ namespace UnityEngine
             catch (Exception e) { co.done = true; Report(e); return; }
             object y = co.routine.Current;
             int frame = Time.frameCount;
-            co.endOfFrame = false;
             switch (y)
             {
                 case WaitForSeconds w: { float until = Time.time + w.seconds; co.waiting = () => Time.time >= until; break; }
                 case WaitForSecondsRealtime w: { float until = Time.realtimeSinceStartup + w.seconds; co.waiting = () => Time.realtimeSinceStartup >= until; break; }
-                case WaitForEndOfFrame _: { int target = inFrame ? frame : frame + 1; co.endOfFrame = true; co.waiting = () => Time.frameCount >= target; break; }
                 case Coroutine other: co.waiting = () => other.done; break;
                 case AsyncOperation op: co.waiting = () => op.isDone; break;
                 case IEnumerator nested: { Coroutine inner = StartRoutine(co.owner, nested); co.waiting = () => inner.done; break; }
@@ -212,11 +210,11 @@ namespace UnityEngine
             }
         }
 
-        static void RunRoutines(bool endOfFrame)
+        static void RunRoutines()
         {
             foreach (Coroutine co in routines.ToList())
             {
-                if (co.done || co.endOfFrame != endOfFrame) continue;
+                if (co.done) continue;
                 if (co.owner.destroyed || !co.owner.gameObject.activeInHierarchy) { co.done = true; continue; }
                 if (co.waiting()) Step(co);
             }
@@ -238,7 +236,6 @@ namespace UnityEngine
             {
                 Time.frameCount++;
                 Time.unscaledDeltaTime = seconds;
-                Time.unscaledTime += seconds;
                 Time.realtimeSinceStartup += seconds;
                 Time.deltaTime = seconds * Time.timeScale;
                 Time.time += Time.deltaTime;
@@ -264,9 +261,8 @@ namespace UnityEngine
                 if (fixedAccumulator > Time.fixedDeltaTime) fixedAccumulator = 0;
 
                 CallAll("Update");
-                RunRoutines(false);
+                RunRoutines();
                 CallAll("LateUpdate");
-                RunRoutines(true);
                 FlushDestroys();
             }
             finally { inFrame = false; }
