@@ -68,6 +68,10 @@ public static class StartScene
 
         ui.pnDailyReward = BuildDailyReward(root);
         ui.Spin = BuildSpin(root, notEnough.gameObject);
+        // The start screen's spin button opens the wheel and shows its video button if an ad is ready.
+        Button spinOn = Build.Add<Button>("btnSpinOn", bgBtn.transform);
+        spinOn.onClick.AddListener(ui.SpinOn);
+        spinOn.onClick.AddListener(ui.Spin.GetComponentInChildren<UIBtnListerner>(true).CheckBtnActive);
 
         HUDGameControl hud = Build.Add<HUDGameControl>("HUDGameControl");
         hud.LoadingPanel = loadingPanel;
@@ -176,7 +180,9 @@ public static class StartScene
         btnSpin.gameObject.AddComponent<Button>().onClick.AddListener(wheel.SpinePlay);
         btnSpin.ImgLock = Build.Add<Image>("ImgLock", btnSpin.transform);
         btnSpin.txtSpin = Build.Add<Text>("txtSpin", btnSpin.transform);
-        btnSpin.ButtonWatchVideo = Build.Add<UIBtnListerner>("ButtonWatchVideo", t).gameObject;
+        UIBtnListerner watchVideo = Build.Add<UIBtnListerner>("ButtonWatchVideo", t);
+        watchVideo.gameObject.AddComponent<Button>().onClick.AddListener(spin.WatchVideo_Click);
+        btnSpin.ButtonWatchVideo = watchVideo.gameObject;
         wheel.BtnSpin = btnSpin.gameObject;
 
         UIGiftLuchkyWheel gift = Build.Add<UIGiftLuchkyWheel>("GiftWheel", t);

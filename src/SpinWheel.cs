@@ -122,6 +122,7 @@ public class SpinWheel : MonoBehaviour
                 break;       
             case ItemSpinType.moresturns:
                 print("moreturns");
+                StorageLocal.Instance.SubOrAddNumberSpin(1);
                 _UiLuckyWheel.setonStart(_item.ItemType, _Itemresult._ItemSpinObj);
                 break;
             case ItemSpinType.Skins:

@@ -29,7 +29,7 @@ public class TimeManager : MonoBehaviour
             if (t2.Days > 0) // check login next day.
             {
                 print("add number spin");
-                StorageLocal.Instance.SetNumberSpining(numberSpin);
+                StorageLocal.Instance.SubOrAddNumberSpin(numberSpin);
                 // Saving today's date keeps the grant to once per calendar day.
                 StorageLocal.Instance.SetDateSavePlayerWhenPlayerLogin(_CurrentDate);
 
@@ -49,7 +49,7 @@ public class TimeManager : MonoBehaviour
         {
             // An empty saved date means first launch, which grants like a new day.
             print("save CurrentDate");
-            StorageLocal.Instance.SetNumberSpining(numberSpin);
+            StorageLocal.Instance.SubOrAddNumberSpin(numberSpin);
             StorageLocal.Instance.SetDateSavePlayerWhenPlayerLogin(_CurrentDate);
 
             // Sunday And Saturday 

@@ -15,6 +15,8 @@ public class UIBtnListerner : MonoBehaviour
     {
         this.RegisterListener(EventID.OnAdsGgIsLoaded, OnAdsGGIsLoadedEvent);
         this.RegisterListener(EventID.OnadsUnityIsLoaded, OnAdsUnityLoadedEvent);
+        // The ad may have been reported loaded before this panel was first opened.
+        isGGAdsLoaded = AdsManager.Instance.IsRewardLoaded();
     }
     void OnAdsUnityLoadedEvent(object obj)
     {

@@ -102,6 +102,14 @@ public class UIGiftLuchkyWheel : MonoBehaviour
                 // setGowinParticle.
                 GoWinParticle = null;
                 break;
+            case ItemSpinType.moresturns:
+                txtTopGiftWheel.text = "More Turns !";
+                txtTopGiftWheel.color = txtBtnOk.color = _ColortxtTopGiftWheelYellow;
+                txtBtnOk.text = "AGAIN";
+                Avatar.sprite = _ItemSpin.Icon;
+                txtContent.text = "You win one more turn !";
+                GoWinParticle = null;
+                break;
             case ItemSpinType.Skins:
                 txtTopGiftWheel.text = " Perfect Spin !";
                 txtTopGiftWheel.color = txtBtnOk.color = _ColortxtTopGiftWheelYellow;
@@ -118,7 +126,7 @@ public class UIGiftLuchkyWheel : MonoBehaviour
                 txtTopGiftWheel.text = " Amazing Spin !";
                 txtTopGiftWheel.color = txtBtnOk.color = _ColortxtTopGiftWheelYellow;
                 txtBtnOk.text = "COLLECT";
-                txtContent.text = "you win a random new type jump -";
+                txtContent.text = "you win a random new type jump -" + _JumpType.NameJump;
                 Avatar.sprite = _JumpType.Icon_Spin;
                 SetupParticle();
                 break;

@@ -77,6 +77,7 @@ public class UISpinManager : MonoBehaviour
     }
     public void WatchVideo_Click()
     {
-
+        HUDGameControl.instance.SoundBtn_Click();
+        AdsManager.Instance.ShowReward(AdsManager.RewardType.ForSpin);
     }
 }

@@ -53,10 +53,10 @@ public class StartSceneTests
     public void TheDaySpinIsGrantedOnALaterCalendarDayOnly()
     {
         Play.NewGame();
-        Play.Storage.SubOrAddNumberSpin(-1);
+        Play.Storage.SubOrAddNumberSpin(2);
         PlayerPrefs.SetString("DATETIME", DateTime.Now.Date.AddDays(-1).ToShortDateString());
         Play.Restart();
-        Assert.Equal(1, Play.Storage.GetNumberSpinning());
+        Assert.Equal(4, Play.Storage.GetNumberSpinning());
         Assert.Equal(DateTime.Now.Date.ToShortDateString(), PlayerPrefs.GetString("DATETIME"));
         Assert.Equal(Weekday, Active("pnDailyReward"));
         Play.NoErrors();
@@ -172,14 +172,16 @@ public class StartSceneTests
         foreach (ItemSpine segment in wheel.ListItemSpine)
             Assert.Equal(segment.percent, wheel.ListRandomItemSpin.Count(k => k == segment.KeyItem));
 
-        // Seeds that land on: a skin (Monster), a weapon (baseball), a jump style, gold, more turns.
+        // Seeds that land on: a skin (Monster), a weapon (baseball), a jump style, gold, more turns
+        // (which gives the spin back).
         foreach (int seed in new[] { 0, 2, 8, 1, 17 })
         {
             var before = UnityHost.Prefs().ToDictionary(p => p.Key, p => p.Value);
             int spins = Play.Storage.GetNumberSpinning();
             UnityEngine.Random.InitState(seed);
             Play.Do("click BtnSpin", "frames 300");
-            Assert.Equal(spins - 1, Play.Storage.GetNumberSpinning());
+            Assert.Equal(seed == 17 ? spins : spins - 1, Play.Storage.GetNumberSpinning());
+            if (seed == 17) Assert.Equal("You win one more turn !", Play.Get<Text>("GiftWheel/txtContent").text);
             string[] unlocked = UnityHost.Prefs().Where(p => !before.ContainsKey(p.Key) && Equals(p.Value, 1)).Select(p => p.Key).ToArray();
             Play.Do("click btnOk", "frames 150");
             Assert.False(Active("GiftWheel"));
@@ -230,6 +232,11 @@ public class StartSceneTests
         Play.Do("click btnSpin250Gold", "frames 1");
         Assert.Equal(250, Play.Storage.getGold());
         Assert.False(Active("btnSpin250Gold"));
+
+        Play.Do("click btnSpinOn", "frames 1");
+        Assert.True(Active("ButtonWatchVideo"));
+        Play.Do("click ButtonWatchVideo");
+        Assert.Equal(3, Play.Storage.GetNumberSpinning());
         Play.NoErrors();
     }
 
