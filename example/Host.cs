@@ -84,6 +84,9 @@ public static class Host
                 case "trigger":
                     Trigger(args[0], args[1]);
                     break;
+                case "leave":
+                    Leave(args[0], args[1]);
+                    break;
                 case "collide":
                     Collide(args[0], args[1], float.Parse(args[2], CultureInfo.InvariantCulture));
                     break;
@@ -115,6 +118,7 @@ public static class Host
         { "mouse", "mouse <down|up> <x> <y> [object]" },
         { "drag", "drag <object> <target>" },
         { "trigger", "trigger <object> <other>" },
+        { "leave", "leave <object> <other>" },
         { "collide", "collide <object> <other> <speed>" },
         { "show", "show <object>" },
     };
@@ -208,6 +212,11 @@ public static class Host
         if (type == typeof(string)) return text;
         if (type.IsEnum) return Enum.Parse(type, text, true);
         if (type == typeof(bool)) return bool.Parse(text);
+        if (type == typeof(Color))
+        {
+            float[] c = text.Split(',').Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+            return new Color(c[0], c[1], c[2], c.Length > 3 ? c[3] : 1);
+        }
         return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
     }
 
@@ -249,6 +258,18 @@ public static class Host
         Collider2D collider = other.GetComponent<Collider2D>();
         if (collider == null) Out.WriteLine("no collider on " + otherName);
         else if (UnityHost.Send(go, "OnTriggerEnter2D", collider) == 0) Out.WriteLine("no method OnTriggerEnter2D on " + objectName);
+    }
+
+    /// <summary>Ends a contact: OnTriggerExit2D on the object when the other's collider is a
+    /// trigger, else OnCollisionExit2D on both.</summary>
+    static void Leave(string objectName, string otherName)
+    {
+        GameObject a = Need(objectName), b = Need(otherName);
+        if (a == null || b == null) return;
+        Collider2D collider = b.GetComponent<Collider2D>();
+        int called = collider != null && collider.isTrigger ? UnityHost.Send(a, "OnTriggerExit2D", collider)
+            : UnityHost.Send(a, "OnCollisionExit2D", new Collision2D(b, Vector2.zero)) + UnityHost.Send(b, "OnCollisionExit2D", new Collision2D(a, Vector2.zero));
+        if (called == 0) Out.WriteLine("no method OnTriggerExit2D or OnCollisionExit2D on " + objectName + " or " + otherName);
     }
 
     /// <summary>Each side gets a Collision2D about the other: the other's velocity relative to it

@@ -59,6 +59,7 @@ public static partial class LevelScenes
         touch.Arrow = arrow;
 
         gc = Build.Add<GameController>("GameController", null, "GameController");
+        gc.isSimulator = System.Environment.GetEnvironmentVariable("GAME_SIMULATOR") == "1";
         GameObject root = gc.gameObject;
         gc.Arrow = arrow;
         gc._CamPos = Build.Obj("_CamPos").transform;

@@ -10,7 +10,7 @@ public static partial class LevelScenes
 {
     static GameObject costumeButton, wardrobeButton;
 
-    /// <summary>PanelMenu with its Menu / Blood / Sound tabs, and the help screen.</summary>
+    /// <summary>PanelMenu with its Menu / Blood / Sound tabs, and the help screen its help button opens.</summary>
     static void BuildMenu()
     {
         GameObject menu = Build.Obj("PanelMenu", canvas);
@@ -50,6 +50,7 @@ public static partial class LevelScenes
         helpScript.ParrentPanel = help;
         Btn("btnOK", helpScript.transform, helpScript.BtnOK_Click);
         help.SetActive(false);
+        Btn("btnHelp", t, () => help.SetActive(true));
     }
 
     /// <summary>PanelWin, RestartPanel, CountinPanel (its countdown animation ends in

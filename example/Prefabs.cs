@@ -36,6 +36,8 @@ public static class Prefabs
                 UnityHost.Prefab(() => BuildMap(1)),
                 UnityHost.Prefab(() => BuildMap(2)),
                 UnityHost.Prefab(() => BuildMap(3)),
+                UnityHost.Prefab(() => BuildMap(4)),
+                UnityHost.Prefab(() => BuildMap(5)),
             };
             KillerMaps = new GameObject[]
             {

@@ -19,7 +19,7 @@ public static class StartScene
         Camera camera = Build.Add<Camera>("Main Camera", null, "MainCamera");
         camera.orthographic = true;
 
-        // Before FlashSales and SaleOffController, whose Awake reads the launch counts it keeps.
+        // Before FlashSales, whose Awake reads the launch counts it keeps.
         Build.Add<DevOne.LocalAnalytic.LocalAnalytic>("LocalAnalytic");
         Build.Add<AllMapLoaded>("AllMapLoaded");
         Build.Add<OneSignalController>("OneSignalController");
@@ -84,7 +84,6 @@ public static class StartScene
         Build.Add<TimeManager>("TimeManager")._ui = ui;
 
         BuildFlashSales();
-        BuildSaleOff();
     }
 
     /// <summary>The demo map behind the menu: a stickman that jumps, enemies dropping in.</summary>
@@ -203,13 +202,11 @@ public static class StartScene
         return spin.gameObject;
     }
 
-    /// <summary>FlashSales: the hot-sale buttons, their countdown texts and three pack dialogs.</summary>
+    /// <summary>FlashSales: its hot-sale button (BtnFlashSales) with the countdown, and three pack dialogs.</summary>
     static void BuildFlashSales()
     {
         FlashSales sales = Build.Add<FlashSales>("FlashSales");
         Transform t = sales.transform;
-        Button saleOff = Build.Add<Button>("saleOffButton", t);
-        Text buttonTime = Build.Add<Text>("timeSaleButtonText", saleOff.transform);
         BtnFlashSales btnFs = Build.Add<BtnFlashSales>("BtnFlashSales", t);
         btnFs.gameObject.AddComponent<Button>().onClick.AddListener(btnFs.btnFs_Click);
         btnFs.txtTimeRemain = Build.Add<Text>("txtTimeRemain", btnFs.transform);
@@ -226,21 +223,10 @@ public static class StartScene
         btnFs.packs = packs.ToArray();
 
         Build.Set(sales, "Packs", packs);
-        Build.Set(sales, "hotSaleButtonGos", new List<GameObject> { saleOff.gameObject, btnFs.gameObject });
-        Build.Set(sales, "timeSaleButtonText", buttonTime);
+        Build.Set(sales, "hotSaleButtonGos", new List<GameObject> { btnFs.gameObject });
+        Build.Set(sales, "timeSaleButtonText", btnFs.txtTimeRemain);
         Build.Set(sales, "timeSaleDialogText", Build.Add<Text>("timeSaleDialogText", t));
         Build.Set(sales, "timesalebuttons", Build.Add<Text>("timesalebuttons", t));
-        Build.Set(sales, "saleOffButton", saleOff);
-    }
-
-    /// <summary>SaleOffController: its hot-sale button and countdown texts.</summary>
-    static void BuildSaleOff()
-    {
-        SaleOffController sale = Build.Add<SaleOffController>("SaleOffController");
-        Button saleOff = Build.Add<Button>("saleOffButton", sale.transform);
-        Build.Set(sale, "hotSaleButtonGos", new List<GameObject> { saleOff.gameObject });
-        Build.Set(sale, "timeSaleButtonText", Build.Add<Text>("timeSaleButtonText", saleOff.transform));
-        Build.Set(sale, "timeSaleDialogText", Build.Add<Text>("timeSaleDialogText", sale.transform));
-        Build.Set(sale, "saleOffButton", saleOff);
+        Build.Set(sales, "saleOffButton", btnFs.GetComponent<Button>());
     }
 }

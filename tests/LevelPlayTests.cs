@@ -11,7 +11,7 @@ public class LevelPlayTests
 {
     /// <summary>A player past the tutorial (with what <paramref name="stored"/> saves) picks a level
     /// (0-based) of a mode from the level select.</summary>
-    static void Enter(bool killer, int level = 0, System.Action stored = null)
+    internal static void Enter(bool killer, int level = 0, System.Action stored = null)
     {
         Play.NewGame();
         Play.Storage.setPlayedbefore(true);
@@ -31,14 +31,14 @@ public class LevelPlayTests
 
     /// <summary>Hold the start button for some frames and let go; the run reaches FLAG, which forces
     /// the jump, and the jump animation's event sets the ragdoll off.</summary>
-    static void Launch(int hold = 20)
+    internal static void Launch(int hold = 20)
     {
         Play.Do("call GameController PointerDown_Click", "frames " + hold, "call GameController PointerUp_Click", "frames 5",
             "trigger PlayerController FLAG", "frames 2", "call PlayerController PlayerAnimsetoff", "frames 2");
     }
 
     /// <summary>Landing (past FLAGWIN or not), the countdown, then the countdown animation's end.</summary>
-    static void Land(bool win)
+    internal static void Land(bool win)
     {
         if (win) Play.Do("trigger PlayerController FLAGWIN", "frames 1");
         Play.Do("trigger PlayerController PlatformLanding", "frames 300");
@@ -83,7 +83,10 @@ public class LevelPlayTests
         Play.Do("trigger PlayerController SLOWMOTION", "frames 1");
         Assert.True(Time.timeScale < 1);
         Assert.True(Play.Find("Arrow").activeSelf);
-        Play.Do("mouse down 900 700 TouchScreen", "frames 1", "mouse up 900 700 TouchScreen", "frames 2");
+        // Left without aiming: arrow and input off until the zone is entered again.
+        Play.Do("leave PlayerController SLOWMOTION", "frames 1", "mouse down 900 700 TouchScreen", "frames 1", "mouse up 900 700 TouchScreen", "frames 2");
+        Assert.False(Play.Find("Arrow").activeSelf || Player.isFly);
+        Play.Do("trigger PlayerController SLOWMOTION", "frames 1", "mouse down 900 700 TouchScreen", "frames 1", "mouse up 900 700 TouchScreen", "frames 2");
         Assert.True(Player.isFly);
         Assert.False(Game._Player.isrun);
         Vector3 aim = Camera.main.ScreenToWorldPoint(new Vector3(900, 700, 0));
@@ -117,6 +120,12 @@ public class LevelPlayTests
         Play.Do("click btnOffHoldHand", "frames 1");
         Assert.All(new[] { left, right }, h => Assert.Single(h.GetComponents<HingeJoint2D>()));
         Assert.False(Player.isSwinging);
+        // Held until the hand has left the rope: then another segment is grabbed.
+        Play.Do("frames 30", "collide PlayerController/HandLeft Rope_ladder/Segment4 5", "frames 1");
+        Assert.Single(left.GetComponents<HingeJoint2D>());
+        Play.Do("leave PlayerController/HandLeft Rope_ladder/Segment3", "frames 30", "collide PlayerController/HandLeft Rope_ladder/Segment4 5", "frames 1");
+        Assert.Equal(Play.Get<Rigidbody2D>("Rope_ladder/Segment4"), left.GetComponents<HingeJoint2D>()[1].connectedBody);
+        Play.Do("click btnOffHoldHand", "frames 1");
 
         Play.Do("click ChooseJump1", "frames 1");
         Assert.Equal(PlayerController.JumpState.Frontflip, Player.CurrentStateJump);
@@ -218,8 +227,8 @@ public class LevelPlayTests
             Assert.False(Play.Find("PanelWin").activeSelf);
             Assert.Equal(Vector3.zero, Play.Find("PlayerController").transform.position);
         }
-        Assert.Equal(1, Active("map3(Clone)"));
-        Assert.Equal(0, Active("map2(Clone)"));
+        Assert.Equal(1, Active("map4(Clone)"));
+        Assert.Equal(0, Active("map3(Clone)"));
         Play.NoErrors();
     }
 
@@ -296,8 +305,9 @@ public class LevelPlayTests
     [Fact]
     public void SimulatorRestartShowsItsCanvasAndActionLaunchesWithTheSlidersAndShowsMaxima()
     {
+        System.Environment.SetEnvironmentVariable("GAME_SIMULATOR", "1");
         Enter(false);
-        Game.isSimulator = true;
+        System.Environment.SetEnvironmentVariable("GAME_SIMULATOR", null);
         Play.Do("call GameController ReStartScene", "frames 1");
         Assert.True(Play.Find("SimulatorCanvas").activeSelf);
         Assert.False(Play.Find("btnStart").activeSelf);

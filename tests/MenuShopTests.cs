@@ -52,8 +52,7 @@ public class MenuShopTests
         Assert.True(Object.FindObjectOfType<CollisionControler>().isactiveBlood);
 
         // The colour picker sets the panel's colour; the label shows it, opaque, on the next frame.
-        Play.Get<UIHealthPanel>("BGBloodPanel").color = new Color(0.2f, 0.4f, 0.6f, 0.5f);
-        Play.Do("frames 1");
+        Play.Do("call BGBloodPanel set_color 0.2,0.4,0.6,0.5", "frames 1");
         Assert.Equal(new Color(0.2f, 0.4f, 0.6f, 1f), Play.Get<Text>("txtBlood").color);
 
         Play.Do("click BtnSoundBg", "frames 1", "call _musicslide set_value 0.25", "call _soundslide set_value 0.75");
@@ -66,12 +65,13 @@ public class MenuShopTests
         Assert.False(Play.Find("PanelMenu").activeSelf);
 
         // The help screen holds time at 0 whatever resumes it, until its OK.
-        Play.Find("ParrentPanel").SetActive(true);
-        Play.Do("frames 1", "click btnMenu", "click btnContinue", "frames 1");
+        Play.Do("click btnMenu", "click btnHelp", "frames 1", "click btnContinue", "frames 1");
         Assert.Equal(0f, Time.timeScale);
         Play.Do("click btnOK", "frames 1");
         Assert.Equal(1f, Time.timeScale);
         Assert.False(Play.Find("ParrentPanel").activeSelf);
+        Play.Do("collide PlayerController/Head Platform 40", "frames 1");
+        Assert.Equal(new Color(0.2f, 0.4f, 0.6f, 1f), Play.Get<ParticleSystem>("Blood_Type2(Clone)").startColor);
 
         // After the launch the menu stays shut; its home button's method returns to the start scene.
         Play.Do("call GameController PointerDown_Click", "frames 5", "call GameController PointerUp_Click", "click btnMenu", "frames 1");

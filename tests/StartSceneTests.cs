@@ -78,9 +78,9 @@ public class StartSceneTests
         Assert.False(Active("MapDemo"));
         UIbtnSelectLevel[] buttons = Play.Find("BGSelectMap/contentParent").GetComponentsInChildren<UIbtnSelectLevel>();
         Assert.Equal(Resources.LoadAll<GameObject>("map").Length, buttons.Length);
-        Assert.Equal(new[] { "1", "2", "3" }, buttons.Select(b => b.txtLevel.text));
-        Assert.Equal(new[] { true, false, false }, buttons.Select(b => b.GetComponent<Button>().enabled));
-        Assert.Equal(new[] { false, true, true }, buttons.Select(b => b.BGLock.activeSelf));
+        Assert.Equal(new[] { "1", "2", "3", "4", "5" }, buttons.Select(b => b.txtLevel.text));
+        Assert.Equal(new[] { true, false, false, false, false }, buttons.Select(b => b.GetComponent<Button>().enabled));
+        Assert.Equal(new[] { false, true, true, true, true }, buttons.Select(b => b.BGLock.activeSelf));
         Play.NoErrors();
     }
 
@@ -91,7 +91,12 @@ public class StartSceneTests
         Assert.Contains("is not clickable", Play.Do("click UIBtnKillerCheckUnLock"));
         Assert.True(Active("UIBtnKillerCheckUnLock/ImageLock"));
 
-        Play.Storage.SetOverLevel5(1);
+        // Winning the fourth level unlocks it, and the next level plays the fifth map.
+        LevelPlayTests.Enter(false, 3);
+        LevelPlayTests.Launch();
+        LevelPlayTests.Land(true);
+        Play.Do("click btnNextLevel", "frames 2");
+        Assert.True(Play.Find("map5(Clone)").activeInHierarchy);
         Play.Do("load StartScene", "click UIBtnKillerCheckUnLock", "frames 1");
         Assert.False(Active("UIBtnKillerCheckUnLock/ImageLock"));
         Assert.True(Active("BGSelectMap"));
@@ -251,8 +256,8 @@ public class StartSceneTests
         int drawn = PlayerPrefs.GetInt("SALE_INDEX");
         Assert.Equal(new[] { drawn }, Enumerable.Range(0, 3).Where(i => Active("Pack" + i)));
         Assert.True(Active("FlashSales/BtnFlashSales"));
-        Assert.Matches(@"^0[0-4]:[0-5]\d:[0-5]\d$", Play.Get<Text>("FlashSales/saleOffButton/timeSaleButtonText").text);
-        Assert.False(Active("SaleOffController/saleOffButton"));
+        Assert.Matches(@"^0[0-4]:[0-5]\d:[0-5]\d$", Play.Get<Text>("FlashSales/BtnFlashSales/txtTimeRemain").text);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<Text>(), t => t.text.Split(':').Length == 3);
 
         Play.Do("call Pack" + drawn + " btnX_Click");
         Assert.False(Active("Pack" + drawn));
@@ -284,7 +289,6 @@ public class StartSceneTests
 
         PlayerPrefs.SetString("logAppDate", DateTime.Now.Date.AddDays(-1).ToString("yyyy-MM-dd"));
         Play.Restart();
-        Assert.True(Active("SaleOffController/saleOffButton"));
         Assert.True(Active("FlashSales/BtnFlashSales"));
     }
 
