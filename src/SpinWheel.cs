@@ -91,8 +91,8 @@ public class SpinWheel : MonoBehaviour
         {
             _ListAvatarSpine[i].sprite = ListItemSpine[i].Avartar;
         }
-        // Integer division: with 7 segments 360 / 7 gives 51, not 51.43.
-        anglePerItem = 360 / ListItemSpine.Count;
+        // Float division: with 7 segments each one spans 51.43 degrees.
+        anglePerItem = 360f / ListItemSpine.Count;
 
     }
     // Update is called once per frame

@@ -17,9 +17,8 @@ public class UIClothesPanelController : MonoBehaviour {
         _UIWare = BoxPanel.GetComponent<UIWardrobe>();
         EventDispatcherExtension.RegisterListener(this, EventID.OnChangeGold, (param) => OnchangGoldEvent(param));
         int goldstorage = Assets.Scripts.Singleton.Singleton<Assets.Scripts.Singleton.StorageLocal>.Instance.getGold();
-        // "n3" adds group separators and three decimals; splitting at '.' keeps the integer part,
-        // so 12345 becomes "12,345". This relies on a culture that uses '.' as its decimal mark.
-        string _p = goldstorage.ToString("n3").Split(new char[] { '.' })[0];
+        // "n0" adds the culture's group separators and no decimals, so 12345 becomes "12,345".
+        string _p = goldstorage.ToString("n0");
         txtGold.text = _p;
     }
 	void Start ()
@@ -31,7 +30,7 @@ public class UIClothesPanelController : MonoBehaviour {
     {
         // Gold-change posters must send the new total as an int.
         int param = (int)obj;
-        string _p = param.ToString("n3").Split(new char[] { '.' })[0];
+        string _p = param.ToString("n0");
         txtGold.text = _p;
 
     }

@@ -42,7 +42,10 @@ public class UIControlUpdatePlayer : MonoBehaviour
                 _miniHealth[i].GetComponent<ChangColorminiLevel>().isActive = true;
             }
 
-        UpdatetxtBuy(_Level);
+        if (isLevelPower)
+            UpdatetxtBuy(_Level);
+        else
+            UpdatetxtBuyPower(_Level);
     }
 
     /// <summary>

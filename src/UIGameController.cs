@@ -94,10 +94,8 @@ public class UIGameController : MonoBehaviour
         this.RegisterListener(EventID.OnPlayerClickOutMenu, (param) => OnPostEvenPlayerClickOutMenu());
         this.RegisterListener(EventID.OnChangeGold, OnchangeGold);
         int gold = Singleton<StorageLocal>.Instance.getGold();
-        // "n3" adds group separators and three decimals, and splitting on '.' keeps only the
-        // integer part, so 12345 shows as "12,345". With a culture whose decimal mark is not '.',
-        // the decimals stay in the text.
-        string _goldFormat = gold.ToString("n3").Split(new char[] { '.' })[0];
+        // "n0" adds the culture's group separators and no decimals, so 12345 shows as "12,345".
+        string _goldFormat = gold.ToString("n0");
         txtGold.text = _goldFormat;
         txtGoldItems.text = _goldFormat;
         txtGoldPower.text = _goldFormat;
@@ -116,7 +114,7 @@ public class UIGameController : MonoBehaviour
     void OnchangeGold(object obj)
     {
         int ChangeGold = (int)obj;
-        string _goldFormat = ChangeGold.ToString("n3").Split(new char[] { '.' })[0];
+        string _goldFormat = ChangeGold.ToString("n0");
         txtGold.text = _goldFormat;
         txtGoldItems.text = _goldFormat;
         txtGoldPower.text = _goldFormat;
@@ -265,15 +263,16 @@ public class UIGameController : MonoBehaviour
                 }
 
                 _ImagePush.fillAmount += Direc * Time.deltaTime * 1.5f;
-                // Color channels run from 0 to 1, so the < 255 checks only stop at 0 on the low
-                // side. The green channel drifts opposite to the fill, at the same 1.5 rate.
+                // Color channels run from 0 to 1, so the < 255 checks never stop it. The green
+                // channel drifts opposite to the fill, at the same 1.5 rate, held within 0 and 1
+                // so it turns back with the bar.
                 if (_ImagePush.color.g < 255)
                 {
                     var _color = new Color();
                     _color = _ImagePush.color;
-                    if (_color.g < 255 && _color.g > 0)
+                    if (_color.g < 255 && _color.g >= 0)
                     {
-                        _color.g += -Direc * Time.deltaTime * 1.5f;
+                        _color.g = Mathf.Clamp01(_color.g - Direc * Time.deltaTime * 1.5f);
                         _ImagePush.color = _color;
                     }
                 }

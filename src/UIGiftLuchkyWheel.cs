@@ -80,11 +80,9 @@ public class UIGiftLuchkyWheel : MonoBehaviour
                 txtTopGiftWheel.text = " Amazing Spin !";
                 txtTopGiftWheel.color = txtBtnOk.color = _ColortxtTopGiftWheelYellow;
                 txtBtnOk.text = "COLLECT";
-                // item is read here before the null check below, so a null item throws at this
-                // line.
-                Avatar.sprite = item.Avatar_spin;
                 if (item != null)
                 {
+                    Avatar.sprite = item.Avatar_spin;
                     txtContent.text = "you win a random Item _" + item.NameItem;
 
                 }

@@ -22,9 +22,8 @@ public class UISelectLevelControl : MonoBehaviour
         int a = Singleton<StorageLocal>.Instance.getGold();
         
        
-        // Example: 1234 formats as "1,234.000" with "n3" and is cut at '.' to "1,234", keeping
-        // group separators and dropping decimals.
-        string GoldString =a.ToString("n3").Split('.')[0];       
+        // Example: 1234 formats as "1,234" with "n0", keeping group separators and no decimals.
+        string GoldString =a.ToString("n0");       
         txtGold.text = GoldString;
        this.RegisterListener(EventID.OnChangeGold,OnchangeGoldEvent);
     }
@@ -34,7 +33,7 @@ public class UISelectLevelControl : MonoBehaviour
         int a = (int)obj;
         
        
-        string GoldString =a.ToString("n3").Split('.')[0];
+        string GoldString =a.ToString("n0");
         txtGold.text = GoldString;
     }
     /// <summary>

@@ -20,9 +20,8 @@ public class UISpinManager : MonoBehaviour
         txtSpin.text = numberSpin.ToString();
         ChecknumberSpinActivebtnScale();
         Gold = StorageLocal.Instance.getGold();
-        // "n3" adds group separators and three decimals; splitting on '.' drops them, so 12345
-        // shows as "12,345", assuming '.' is the decimal mark of the current culture.
-        string textGold = Gold.ToString("n3").Split('.')[0];
+        // "n0" adds the culture's group separators and no decimals, so 12345 shows as "12,345".
+        string textGold = Gold.ToString("n0");
         txtGold.text = textGold;
         this.RegisterListener(EventID.OnChangeGold, OnChangeGoldEvent);
         this.RegisterListener(EventID.OnchangeNumberSpin, OnchangeNumberSpinEvent);
@@ -50,7 +49,7 @@ public class UISpinManager : MonoBehaviour
     void OnChangeGoldEvent(object obj)
     {
         Gold = (int)obj;
-        string textGold = Gold.ToString("n3").Split('.')[0];
+        string textGold = Gold.ToString("n0");
         txtGold.text = textGold;
     }
     public void btnX_Click()
@@ -79,5 +78,10 @@ public class UISpinManager : MonoBehaviour
     {
         HUDGameControl.instance.SoundBtn_Click();
         AdsManager.Instance.ShowReward(AdsManager.RewardType.ForSpin);
+    }
+    private void OnDestroy()
+    {
+        this.RemoveEvent(EventID.OnChangeGold, OnChangeGoldEvent);
+        this.RemoveEvent(EventID.OnchangeNumberSpin, OnchangeNumberSpinEvent);
     }
 }

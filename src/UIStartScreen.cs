@@ -85,6 +85,10 @@ public class UIStartScreen : MonoBehaviour
     {
         pnDailyReward.SetActive(false);
     }
+    private void OnDestroy()
+    {
+        this.RemoveEvent(EventID.OnbtnDailyRewardClick, OnbtnDailyEvent);
+    }
     /// <summary>
     /// Returns from level selection to the main buttons.
     /// </summary>

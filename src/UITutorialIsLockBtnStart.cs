@@ -25,4 +25,9 @@ public class UITutorialIsLockBtnStart : MonoBehaviour {
 		ImgLock.enabled = !isUnLock;
 		MyImage.raycastTarget = isUnLock;
 	}
+
+	private void OnDestroy ()
+	{
+		this.RemoveEvent (EventID.OnPlayerNeedLockBtnStart, OnPlayerNeedLockBtnStartEvent);
+	}
 }

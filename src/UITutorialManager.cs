@@ -79,5 +79,7 @@ public class UITutorialManager : MonoBehaviour {
 		this.RemoveEvent (EventID.OnPlayerpressed, OnPlayerpressedEvent);
 		this.RemoveEvent (EventID.OnPlayerPointerUp, OnPlayerPointerUpEvent);
 		this.RemoveEvent (EventID.OnPlayerRunInSlowmotion, OnPlayerRunInSlowmotionEvent);
+		this.RemoveEvent (EventID.OnPlayerClickTarget, OnPlayerClickTargetEvent);
+		this.RemoveEvent (EventID.OnPlayerChangeTouchScreen, OnPlayerChangeTouchEvent);
 	}
 }

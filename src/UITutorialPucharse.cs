@@ -79,5 +79,6 @@ public class UITutorialPucharse : MonoBehaviour {
 	private void OnDestroy ()
 	{
 		this.RemoveEvent (EventID.OnPlayerClickXPnWeapon, OnPlayerClickXpnWeaponClick);
+		this.RemoveEvent (EventID.OnPlayerClickXChoosseJump, OnPlayerClickXChooseJumpClick);
 	}
 }

@@ -56,4 +56,10 @@ public class UITutorialTouchScreen : MonoBehaviour {
 
 	void Update(){
 	}
+
+	private void OnDestroy ()
+	{
+		this.RemoveEvent (EventID.OnPlayerClickTichJump, OnPlayerClickTichJumpEvent);
+		this.RemoveEvent (EventID.OnPlayerBlockBtnJump3, OnPlayerBlockBtnJump3Event);
+	}
 }

@@ -54,4 +54,9 @@ public class UITutorial_Goodjob : MonoBehaviour
         this.gameObject.SetActive(false);
         this.PostEvent(EventID.OnPlayerClickOKTutorial);
     }
+
+    private void OnDestroy()
+    {
+        this.RemoveEvent(EventID.OnPlayerCollisionTargetHelp1, OnPlayerCollisionTargetHelp1Event);
+    }
 }

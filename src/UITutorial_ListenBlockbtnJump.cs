@@ -29,4 +29,9 @@ public class UITutorial_ListenBlockbtnJump : MonoBehaviour
     {
         
     }
+
+    private void OnDestroy()
+    {
+        this.RemoveEvent(EventID.OnPlayerBlockBtnJump3, OnPlayerBlockBtnJump3Event);
+    }
 }

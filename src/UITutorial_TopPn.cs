@@ -36,14 +36,16 @@ public class UITutorial_TopPn : MonoBehaviour {
 	{
 		WhiteColor ();
 		contents = (string)obj;
-		// Rebind restarts the animator, so the bar replays its show animation, which calls Next to
-		// display the new text.
+		// End disables the animator, so it is enabled again; Rebind then restarts it, so the bar
+		// replays its show animation, which calls Next to display the new text.
+		_Anim.enabled = true;
 		_Anim.Rebind ();
 	}
 	void OnPlayerClickOKTutorialEvent (object obj)
 	{
 		contents = "Tap and hold to change the stickman's speed";	
 		WhiteColor ();
+		_Anim.enabled = true;
 		_Anim.Rebind ();
 	}
 
@@ -55,6 +57,7 @@ public class UITutorial_TopPn : MonoBehaviour {
 		int times = (int)obj;
 		ChangeStateColor (true);
 		contents = "Jump to the RED AREA for 3 times(" + times + " / 3)";
+		_Anim.enabled = true;
 		_Anim.Rebind ();
 	}
 	void OnPlayerRunInSlowmotionEvent (object obj)
@@ -140,5 +143,7 @@ public class UITutorial_TopPn : MonoBehaviour {
 		this.RemoveEvent (EventID.OnPlayerRunInSlowmotion, OnPlayerRunInSlowmotionEvent);
 		this.RemoveEvent (EventID.OnPlayerClickTarget, OnPlayerClickTargetEvent);
 		this.RemoveEvent (EventID.OnPlayerCollisionTargetHelp1, OnPlayerCollisionTargetHelp1Event);
+		this.RemoveEvent (EventID.OnPlayerClickOKTutorial, OnPlayerClickOKTutorialEvent);
+		this.RemoveEvent (EventID.OnPlayerClickHelp2, OnPlayerClickHelp2Event);
 	}
 }

@@ -85,6 +85,7 @@ public class MenuShopTests
     public void UpgradesBuyStepAndApplyTheStoredLevelsForce()
     {
         EnterLevel(2000);
+        Play.Get<UIControlUpdatePlayer>("Rotate").CostBuy = 500;  // the class's default; rotation is priced by CostBuyPower
         Play.Do("click btnPower", "frames 1");
         LevelUpdate[] force = Player.GetComponent<LevelController>()._ListLevelUp;
         LevelRotation[] rotation = Player.GetComponent<RotateLevelPlayer>()._LevelUpdateRotation;
@@ -166,6 +167,16 @@ public class MenuShopTests
         Assert.Equal(PlayerController.JumpState.Wounded, Play.Storage._JumpPlayerChoosed);
         Play.NoErrors();
     }
+
+    [Fact]
+    public void GoldLabelsKeepEveryDigitGroupWhereTheGroupSeparatorIsADot() => StartSceneTests.InDotGroupedCulture(() =>
+    {
+        EnterLevel(12345);
+        Play.Do("click btnClothes", "frames 2");
+        Assert.Equal("12.345", Play.Get<Text>("txtGoldPower").text);
+        Assert.Equal("12.345", Play.Get<Text>("PanelClothes/txtGold").text);
+        Play.NoErrors();
+    });
 
     // The shop and wardrobe buttons are copies of one prefab; each is picked by its costume.
     static UIBtnBuyCostume ShopButton(string key) => Object.FindObjectsOfType<UIBtnBuyCostume>().Single(b => b._MyInfo.Key == key);

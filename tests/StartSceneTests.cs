@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using DevOne.LocalAnalytic;
 using UnityEngine;
@@ -198,6 +199,30 @@ public class StartSceneTests
         }
         Play.NoErrors();
     }
+
+    /// <summary>Runs <paramref name="body"/> where digits are grouped with '.' and decimals marked with ','.</summary>
+    internal static void InDotGroupedCulture(Action body)
+    {
+        CultureInfo before = CultureInfo.CurrentCulture;
+        CultureInfo dotted = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        dotted.NumberFormat.NumberGroupSeparator = ".";
+        dotted.NumberFormat.NumberDecimalSeparator = ",";
+        CultureInfo.CurrentCulture = dotted;
+        try { body(); }
+        finally { CultureInfo.CurrentCulture = before; }
+    }
+
+    [Fact]
+    public void GoldLabelsKeepEveryDigitGroupWhereTheGroupSeparatorIsADot() => InDotGroupedCulture(() =>
+    {
+        Play.NewGame();
+        Play.Storage.setPlayedbefore(true);
+        Play.Do("call UIStartScreen SpinOn", "frames 1", "call UIStartScreen Adventure_Click", "frames 1");
+        Play.Storage.setGold(12345);
+        Assert.Equal("12.345", Play.Get<Text>("Spin/txtGold").text);
+        Assert.Equal("12.345", Play.Get<Text>("BGSelectMap/txtGold").text);
+        Play.NoErrors();
+    });
 
     [Fact]
     public void TodaysDailyRewardIsOpenAndPaysAndClosesThePanel()

@@ -24,12 +24,16 @@ public class TutorialTests
 
     static void Land(string ground)
     {
-        Play.Do("frames 1", "mouse up 500 300 TouchScreen", "frames 5", "call PlayerController PlayerAnimsetoff", "frames 20",
+        // The hint bar's clip has ended (its End event turns the animator off).
+        Play.Do("call UITutorial_TopPn End", "frames 1", "mouse up 500 300 TouchScreen", "frames 5", "call PlayerController PlayerAnimsetoff", "frames 20",
             "collide BodyTop " + ground + " 20", "trigger PlayerController " + ground, "frames 250",
             "call CountinPanel ActiveResetPanel", "frames 1", "call UITutorial_TopPn Next");
     }
 
     static string Hint => Play.Get<Text>("UITutorial_TopPn/txtTop").text;
+
+    /// <summary>The hint bar's animator runs, so its clip can call Next with the new hint.</summary>
+    static bool HintPlays => Play.Get<Animator>("UITutorial_TopPn").enabled;
 
     [Fact]
     public void NewPlayerGoesThroughEveryStepAndThenAdventureOpensLevelSelect()
@@ -39,13 +43,16 @@ public class TutorialTests
         {
             Try("Target" + i);
             Assert.Equal("Jump to the RED AREA for 3 times(" + i + " / 3)", Hint);
+            Assert.True(HintPlays);
             Assert.True(Play.Find("_GoodjobPn").activeSelf);
             Play.Do("click _GoodjobPn/btnOk", "frames 2");
         }
         Assert.True(Play.Find("pnHelp2").activeInHierarchy);
 
         // Step 1: bonus gold, then buying a jump style.
-        Play.Do("click pnHelp2/btnOk", "frames 2", "click BonusGold/btnOk", "frames 1");
+        Play.Do("call UITutorial_TopPn End", "click pnHelp2/btnOk");
+        Assert.True(HintPlays);
+        Play.Do("frames 2", "click BonusGold/btnOk", "frames 1");
         Assert.Equal(500, Play.Storage.getGold());
         Play.Do("click TutorialPucharse/btnChooseJump", "frames 2", "click items0", "frames 1", "click _BuyJumpPanel/btnBuy", "frames 1");
         Assert.Equal(400, Play.Storage.getGold());
@@ -86,6 +93,7 @@ public class TutorialTests
         Assert.False(Play.Find("_GoodjobPn").activeSelf);
         Play.Do("click _AgainPn/btnOk", "frames 2");
         Assert.True(Play.Find("pnHelp1").activeInHierarchy);
+        Assert.True(HintPlays);
 
         Try("Target1");
         Assert.True(Play.Find("Target2").activeSelf);
