@@ -87,8 +87,6 @@ public static partial class LevelScenes
         Btn("btnAdd", power.transform, power.btnAddPower_Click);
         Btn("btnSub", power.transform, power.btnSubPower_Click);
         UIControlUpdatePlayer rotate = Upgrade("Rotate", t, false);
-        // Start labels both rows with CostBuy; the rotation row's step is CostBuyPower.
-        rotate.CostBuy = rotate.CostBuyPower;
         Btn("btnAdd", rotate.transform, rotate.btnAddUpDateRotate_Click);
         Btn("btnSub", rotate.transform, rotate.btnSubUpdateRotate_Click);
         Btn("btnPowerOff", t, ui.btnPowerOff_Click);

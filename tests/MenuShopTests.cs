@@ -85,7 +85,6 @@ public class MenuShopTests
     public void UpgradesBuyStepAndApplyTheStoredLevelsForce()
     {
         EnterLevel(2000);
-        Play.Get<UIControlUpdatePlayer>("Rotate").CostBuy = 500;  // the class's default; rotation is priced by CostBuyPower
         Play.Do("click btnPower", "frames 1");
         LevelUpdate[] force = Player.GetComponent<LevelController>()._ListLevelUp;
         LevelRotation[] rotation = Player.GetComponent<RotateLevelPlayer>()._LevelUpdateRotation;
