@@ -97,7 +97,7 @@ public class CollisionControler : MonoBehaviour {
 				}
 				else if (delta > 400 && delta < 800)
 				{
-					switch (Random.Range(0, 2))
+					switch (Random.Range(0, 3))
 					{
 						case 0: SoundManager.PlaySFX("BoneBreak1"); break;
 						case 1: SoundManager.PlaySFX("BoneBreak2"); break;
@@ -116,7 +116,7 @@ public class CollisionControler : MonoBehaviour {
 				}
 				else if (delta > 100 && delta < 400)
 				{
-					switch (Random.Range(0, 2))
+					switch (Random.Range(0, 3))
 					{
 						case 0: SoundManager.PlaySFX("BodyHit1"); break;
 						case 1: SoundManager.PlaySFX("BodyHit2"); break;
@@ -148,7 +148,7 @@ public class CollisionControler : MonoBehaviour {
 			StartCoroutine(DelayIsSouned(1.5f));
 			if (delta > 100 && delta < 400)
 			{
-				switch (Random.Range(0, 2))
+				switch (Random.Range(0, 3))
 				{
 					case 0: SoundManager.PlaySFX("BodyHit1"); break;
 					case 1: SoundManager.PlaySFX("BodyHit2"); break;
@@ -396,8 +396,6 @@ public class CollisionControler : MonoBehaviour {
 	/// </summary>
 	IEnumerator Addluctutu(float delta, float deltax, float deltay)
 	{
-		// numCoundAdd is never reset here, so once ten pushes have been applied later pad launches
-		// add no force.
 		if (numCoundAdd < CoundAllLuc)
 		{
 
@@ -428,6 +426,7 @@ public class CollisionControler : MonoBehaviour {
 		float delta = 0.25f / CoundAllLuc;
 		float deltax = buf.Xmax / CoundAllLuc;
 		float deltay = buf.Ymax * _ratio / CoundAllLuc;
+		numCoundAdd = 0;
 		StartCoroutine(Addluctutu(delta, deltax, deltay));
 
 	}

@@ -90,8 +90,8 @@ public class Enemy_stickman_component : MonoBehaviour {
 		
 						if(isactiveBlood)
 						{
-								if (collision.contacts != null && collision.contacts.Length > 0) {
-										var Blood = _obj.GetObjectInPooled ("Blood_Type2");
+								var Blood = _obj.GetObjectInPooled ("Blood_Type2");
+								if (Blood != null && collision.contacts != null && collision.contacts.Length > 0) {
 										Vector2 ContactPos = collision.contacts [0].point;
 										Blood.transform.position = ContactPos;
 										if(_Enem.isStaredScene)
@@ -113,8 +113,8 @@ public class Enemy_stickman_component : MonoBehaviour {
 						_Enem.gameObject.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
 						if(isactiveBlood)
 						{
-								if (collision.contacts != null && collision.contacts.Length > 0) {
-										var Blood = _obj.GetObjectInPooled ("Blood_Type2");
+								var Blood = _obj.GetObjectInPooled ("Blood_Type2");
+								if (Blood != null && collision.contacts != null && collision.contacts.Length > 0) {
 										Blood.transform.position = collision.contacts [0].point;
 										if(_Enem.isStaredScene)
 										{

@@ -56,7 +56,11 @@ public class LevelController : MonoBehaviour
 		{
 			IdLevel--;
 		}
-		// The index is not range-checked here, unlike in PlayerForceUpdateAdd.
+		// A saved level past the configured entries uses the last one.
+		if (IdLevel >= _ListLevelUp.Length)
+		{
+			IdLevel = _ListLevelUp.Length - 1;
+		}
 		if (_ListLevelUp[IdLevel] != null)
 		{
 			_PlayerCtrl = this.GetComponent<PlayerController>();

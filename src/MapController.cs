@@ -68,6 +68,7 @@ public class MapController : MonoBehaviour
 
         // newLevel is the stored level plus one. A stored 3 loads index 4 and saves 4.
         newLevel += 1;
+        Level = newLevel;
 
         print("Lv SAVE :" + newLevel);
 

@@ -427,9 +427,10 @@ public class PlayerController : MonoBehaviour
             }
             else
             {
-                // Snaps timeScale to exactly 1 once the ramp passes it. The fixed step was last
-                // set to the value from just before the snap.
+                // Snaps timeScale to exactly 1 once the ramp passes it, and the fixed step back
+                // to its normal 0.02 s.
                 Time.timeScale = 1f;
+                Time.fixedDeltaTime = Time.timeScale * 0.02f;
                 isslowmoting = false;
             }
         }
@@ -492,15 +493,15 @@ public class PlayerController : MonoBehaviour
                     // unit row as the player counts as above and sets the Y force.
                     if ((int)_Touch._Direction.y < (int)transform.position.y)
                     {
-                        LevelUptoForceX = 1;
+                        LevelUptoForceY = 1;
                     }
                     else
                     {
                         LevelUptoForceY = _Touch._Direction.y;
                     }
 
-                    // X force is always taken from the aim point after the branch, so the value of
-                    // 1 set above never lasts.
+                    // X force is always taken from the aim point; an aim below the player's row
+                    // gives a Y force of 1.
                     LevelUptoForceX = _Touch._Direction.x;
                     JumperClick();
                     CanInputMouse = false;

@@ -23,6 +23,8 @@ public class Ropp3Src : MonoBehaviour {
                 _ListStartPos.Add(i);
             }
         }
+        // Empty slots are dropped, so the array and the list keep the same entries.
+        _ListTransForm = _ListStartPos.ToArray();
 
         this.RegisterListener(EventID.OnResetRopladder, (param) => OnReset());
 

@@ -65,6 +65,11 @@ public class LevelPlayTests
         Assert.Equal("X 4", Play.Get<Text>("EnemyNum/txtNumEnemy").text);
         Assert.Equal("X 2", Play.Get<Text>("HealthPlayer/txtHealth").text);
         Play.NoErrors();
+
+        // A saved power level past the configured entries takes the last one.
+        Enter(false, 0, () => Play.Storage.SetLevelForce(11));
+        Assert.Equal(Player.GetComponent<LevelController>()._ListLevelUp.Last().force, Player.luc);
+        Play.NoErrors();
     }
 
     [Fact]
@@ -97,6 +102,12 @@ public class LevelPlayTests
         Assert.Equal(expected.y, Player._listRigi[8].velocity.y, 2);
         Assert.True(expected.y > 0);
         Assert.True(Player.isjumped);
+
+        // Aimed below the player's row: Y force 1, X from the aim point.
+        Play.Do("call GameController btnReStart_Click", "frames 1", "call GameController PointerDown_Click", "frames 40", "call GameController PointerUp_Click",
+            "frames 5", "trigger PlayerController SLOWMOTION", "frames 1", "mouse down 900 60 TouchScreen", "frames 1", "mouse up 900 60 TouchScreen", "frames 2");
+        Assert.True(Player.isFly);
+        Assert.Equal((Camera.main.ScreenToWorldPoint(new Vector3(900, 60, 0)).x, 1f), (Player.LevelUptoForceX, Player.LevelUptoForceY));
         Play.NoErrors();
     }
 
@@ -151,6 +162,9 @@ public class LevelPlayTests
         Assert.True(Player._RigiPlayer.velocity.y > 1000);
         Play.Do("collide PlayerController/LegsLeftPlayerBot Trap 10", "frames 1");
         Assert.True(Player._RigiPlayer.velocity.y < 1000);
+        // Once the pad's lock is over it launches again.
+        Play.Do("frames 130", "collide PlayerController/InstepLeft BufferComponent 10", "frames 30");
+        Assert.True(Player._RigiPlayer.velocity.y > 1000);
 
         // A soft knock leaves the crate; a hard one blows it up once.
         Play.Do("collide TNTBoom PlayerController/Head 5", "frames 1");
@@ -203,6 +217,23 @@ public class LevelPlayTests
     }
 
     [Fact]
+    public void KillerModeBulletKillsWhenNoPooledBloodIsFree()
+    {
+        Enter(true);
+        Play.Storage._ItemPlayeChoosed = PlayerController.ItemState.shortgun;
+        Play.Do("call GameController btnReStart_Click", "frames 60");
+        // Five hard knocks between two enemies take the pool's ten blood copies.
+        foreach (string part in new[] { "Body", "Head", "ArmRight", "ArmLeft", "LegRight" })
+            Play.Do("collide killermode1(Clone)/8/" + part + " killermode1(Clone)/9/" + part + " 6");
+        Assert.Equal(10, Active("Blood_Type2(Clone)"));
+        Rigidbody2D bullet = Play.Get<Rigidbody2D>("Bullet(Clone)");
+        Play.Do("collide killermode1(Clone)/10/Body Bullet(Clone) 6", "frames 1");
+        Assert.True(Play.Get<Enemy_Stickman>("killermode1(Clone)/10").isdeath);
+        Assert.True(bullet == null);
+        Play.NoErrors();
+    }
+
+    [Fact]
     public void WinShowsThePanelPaysAndCountsTheRewardUnlocksAndNextLevelLoadsTheNextMap()
     {
         Enter(false, 1);
@@ -217,6 +248,7 @@ public class LevelPlayTests
             int reward = 150 + level * roll;
             Assert.True(Play.Find("PanelWin").activeSelf);
             Assert.Equal(gold + reward, Play.Storage.getGold());
+            Assert.Equal(gold + reward, Play.Storage.GetHighScore());
             Play.Do("frames 400");
             Assert.Equal(reward.ToString(), Play.Get<Text>("PanelWin/_txtDolar").text);
             Assert.Equal(1, Play.Storage.getLevelLockParkour(level + 1));
@@ -240,10 +272,14 @@ public class LevelPlayTests
         Transform stone = Play.Find("Circle_Stone").transform, box = Play.Find("boxScript").transform;
         Rigidbody2D segment = Play.Get<Rigidbody2D>("Rope_ladder/Segment2");
         Vector3 stoneAt = stone.position, boxAt = box.position, segmentAt = segment.transform.position;
+        // A rope list with an empty slot: its links are held at start and again on restart.
+        Rigidbody2D link = new GameObject("Link").AddComponent<Rigidbody2D>();
+        new GameObject("Ropp3").AddComponent<Ropp3Src>()._ListTransForm = new[] { null, link.transform };
         Play.Do("collide PlayerController/Head Circle_Stone 10", "collide PlayerController/HandRight Rope_ladder/Segment2 5", "frames 1");
         stone.position += Vector3.down;
         box.position += Vector3.right;
         segment.transform.position += Vector3.right;
+        link.bodyType = RigidbodyType2D.Dynamic;
         GameObject oldPlayer = Play.Find("Player");
         Land(false);
         Assert.True(Play.Find("RestartPanel").activeSelf);
@@ -259,6 +295,7 @@ public class LevelPlayTests
         Assert.Equal(boxAt, box.position);
         Assert.Equal(segmentAt, segment.transform.position);
         Assert.Equal(RigidbodyConstraints2D.FreezeAll, segment.constraints);
+        Assert.Equal(RigidbodyType2D.Static, link.bodyType);
 
         Enter(true);
         GameObject map = Play.Find("killermode1(Clone)");

@@ -121,7 +121,7 @@ namespace Assets.Scripts.Singleton
             int _Cgold = getGold();
             if (_Cgold > GetHighScore())
             {
-                setHighScore(_Cgold * 345);
+                setHighScore(_Cgold);
             }
             EventDispatcherExtension.PostEvent(this,EventID.OnChangeGold, Gold);
         }
