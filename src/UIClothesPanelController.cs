@@ -15,7 +15,7 @@ public class UIClothesPanelController : MonoBehaviour {
     {
         _UIShopManager = ShopCostumePanel.GetComponent<UIShopCustomeManager>();
         _UIWare = BoxPanel.GetComponent<UIWardrobe>();
-        EventDispatcherExtension.RegisterListener(this, EventID.OnChangeGold, (param) => OnchangGoldEvent(param));
+        EventDispatcherExtension.RegisterListener(this, EventID.OnChangeGold, OnchangGoldEvent);
         int goldstorage = Assets.Scripts.Singleton.Singleton<Assets.Scripts.Singleton.StorageLocal>.Instance.getGold();
         // "n0" adds the culture's group separators and no decimals, so 12345 becomes "12,345".
         string _p = goldstorage.ToString("n0");
@@ -33,6 +33,10 @@ public class UIClothesPanelController : MonoBehaviour {
         string _p = param.ToString("n0");
         txtGold.text = _p;
 
+    }
+    private void OnDestroy()
+    {
+        this.RemoveEvent(EventID.OnChangeGold, OnchangGoldEvent);
     }
     void offShop()
     {

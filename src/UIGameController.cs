@@ -122,6 +122,10 @@ public class UIGameController : MonoBehaviour
         txtGoldInLuckypn.text = _goldFormat;
         txtGoldInPowerPn.text = _goldFormat;
     }
+    private void OnDestroy()
+    {
+        this.RemoveEvent(EventID.OnChangeGold, OnchangeGold);
+    }
 
     void OnPostEvenPlayerClickOutMenu()
     {

@@ -36,6 +36,10 @@ public class UISelectLevelControl : MonoBehaviour
         string GoldString =a.ToString("n0");
         txtGold.text = GoldString;
     }
+    private void OnDestroy()
+    {
+        this.RemoveEvent(EventID.OnChangeGold, OnchangeGoldEvent);
+    }
     /// <summary>
     /// Public because the mode buttons call it again to rebuild the list after switching mode.
     /// </summary>
