@@ -52,7 +52,7 @@ public class RotateLevelPlayer : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Precondition: the stored level is at most the array length, or the lookup throws.
+    /// A stored level past the array length uses the last row.
     /// </summary>
     public void setonStart()
     {
@@ -61,6 +61,10 @@ public class RotateLevelPlayer : MonoBehaviour {
         if (CurrentNumLv > 0)
         {
             CurrentNumLv--;
+        }
+        if (CurrentNumLv >= _LevelUpdateRotation.Length)
+        {
+            CurrentNumLv = _LevelUpdateRotation.Length - 1;
         }
         if (_LevelUpdateRotation[CurrentNumLv] != null)
         {

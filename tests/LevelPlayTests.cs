@@ -66,9 +66,10 @@ public class LevelPlayTests
         Assert.Equal("X 2", Play.Get<Text>("HealthPlayer/txtHealth").text);
         Play.NoErrors();
 
-        // A saved power level past the configured entries takes the last one.
-        Enter(false, 0, () => Play.Storage.SetLevelForce(11));
+        // Saved power and rotation levels past the configured entries take the last ones.
+        Enter(false, 0, () => { Play.Storage.SetLevelForce(11); Play.Storage.setLevelRotateForce(11); });
         Assert.Equal(Player.GetComponent<LevelController>()._ListLevelUp.Last().force, Player.luc);
+        Assert.Equal(Player.GetComponent<RotateLevelPlayer>()._LevelUpdateRotation.Last().PlayerForce, Player.swingForce);
         Play.NoErrors();
     }
 
