@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Level play (jobs 10 to 15, 21, 22, 25): levels entered from the start scene's level select.</summary>
+/// <summary>Level play: levels entered from the start scene's level select.</summary>
 public class LevelPlayTests
 {
     /// <summary>A player past the tutorial (with what <paramref name="stored"/> saves) picks a level

@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The level scenes' pause menu and settings, upgrades, weapon, jump-style and costume shops (jobs 16 to 20).</summary>
+/// <summary>The level scenes' pause menu and settings, upgrades, weapon, jump-style and costume shops.</summary>
 public class MenuShopTests
 {
     /// <summary>A first run with the played flag stored as the tutorial leaves it, some gold, and the

@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The start scene's jobs (JOBS.md 1 to 9 and 24), played through the host.</summary>
+/// <summary>What the start scene offers, played through the host.</summary>
 public class StartSceneTests
 {
     static bool Weekday => DateTime.Now.DayOfWeek != DayOfWeek.Saturday && DateTime.Now.DayOfWeek != DayOfWeek.Sunday;
