@@ -9,7 +9,7 @@ public class BtnFlashSales : MonoBehaviour
     private int hours;
     private DateTime _StartDate;
     public GameObject[] packs;
-    private int idex;
+    private int saleIndex;
     #region
     public int InputHours;
     public int InpuMinutes;
@@ -25,7 +25,7 @@ public class BtnFlashSales : MonoBehaviour
         // Shows the field defaults, so the text starts as 0:60:60 until something else writes it.
         txtTimeRemain.text = hours + ":" + minutes + ":" + seconds;
         #endregion
-        idex = FlashSalesLocal.Instance.getSalesIdex();
+        saleIndex = FlashSalesLocal.Instance.getSalesIdex();
     }
     public void setOnStart()
     {
@@ -33,8 +33,8 @@ public class BtnFlashSales : MonoBehaviour
 
     public void btnFs_Click()
     {
-        // idex comes from SALE_INDEX in storage and must be a valid index into packs.
-        packs[idex].SetActive(true);
+        // saleIndex comes from SALE_INDEX in storage and must be a valid index into packs.
+        packs[saleIndex].SetActive(true);
 
     }
     // Update is called once per frame

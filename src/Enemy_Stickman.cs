@@ -61,14 +61,14 @@ public class Enemy_Stickman : MonoBehaviour {
 		{
 				gameObject.SetActive(false);
 		}
-		bool deaded;
+		bool isFadeStarted;
 		void Update()
 		{
 				if(isdeath)
 				{
-						// deaded makes the fade start once per death. The delay is 3.5 s normally
+						// isFadeStarted makes the fade start once per death. The delay is 3.5 s normally
 						// and 7.5 s for scene-start enemies.
-						if(!deaded)
+						if(!isFadeStarted)
 						{
 								if(!isStaredScene)
 								StartCoroutine(DelayOffEnemy(3.5f));
@@ -76,7 +76,7 @@ public class Enemy_Stickman : MonoBehaviour {
 								{
 										StartCoroutine(DelayOffEnemy(7.5f));
 								}
-								deaded=true;
+								isFadeStarted=true;
 						}
 				
 				}

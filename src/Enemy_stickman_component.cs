@@ -10,11 +10,11 @@ public class Enemy_stickman_component : MonoBehaviour {
 		/// </summary>
 		bool isLock;
 		private float Dame = 5f;
-		private ObjectPool _obj;
+		private ObjectPool _pool;
 		private bool isactiveBlood;
 		void Start()
 		{
-				_obj = GameObject.FindGameObjectWithTag("ObjectPool").GetComponent<ObjectPool>();
+				_pool = GameObject.FindGameObjectWithTag("ObjectPool").GetComponent<ObjectPool>();
 				// A stored value of 0 turns blood off and any other value turns it on. The
 				// isActiveBlood event can change this later, and its param must be a bool.
 				if(Singleton<StorageLocal>.Instance.GetEffectBlood()==0)
@@ -70,7 +70,7 @@ public class Enemy_stickman_component : MonoBehaviour {
 						
 						if(isactiveBlood)
 						{   
-						var Blood = _obj.GetObjectInPooled ("Blood_Type2");
+						var Blood = _pool.GetObjectInPooled ("Blood_Type2");
 						if (Blood != null && collision.contacts!=null && collision.contacts.Length > 0) {
 							Blood.transform.position = collision.contacts [0].point;
 										if(_Enem.isStaredScene)
@@ -90,7 +90,7 @@ public class Enemy_stickman_component : MonoBehaviour {
 		
 						if(isactiveBlood)
 						{
-								var Blood = _obj.GetObjectInPooled ("Blood_Type2");
+								var Blood = _pool.GetObjectInPooled ("Blood_Type2");
 								if (Blood != null && collision.contacts != null && collision.contacts.Length > 0) {
 										Vector2 ContactPos = collision.contacts [0].point;
 										Blood.transform.position = ContactPos;
@@ -113,7 +113,7 @@ public class Enemy_stickman_component : MonoBehaviour {
 						_Enem.gameObject.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
 						if(isactiveBlood)
 						{
-								var Blood = _obj.GetObjectInPooled ("Blood_Type2");
+								var Blood = _pool.GetObjectInPooled ("Blood_Type2");
 								if (Blood != null && collision.contacts != null && collision.contacts.Length > 0) {
 										Blood.transform.position = collision.contacts [0].point;
 										if(_Enem.isStaredScene)

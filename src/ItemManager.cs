@@ -3,13 +3,13 @@ using Assets.Scripts.Singleton;
 
 public class ItemManager : Singleton<ItemManager>
 {
-    private ItemObjectableScript[] Listskins = null;
+    private ItemObjectableScript[] ListItems = null;
     private ItemManager() { }
 
     void Awake()
     {
         // Loads every asset under Resources/Item; the list is null until Awake runs.
-        Listskins = Resources.LoadAll<ItemObjectableScript>("Item");
+        ListItems = Resources.LoadAll<ItemObjectableScript>("Item");
     }
 
     /// <summary>
@@ -17,11 +17,11 @@ public class ItemManager : Singleton<ItemManager>
     /// </summary>
     public ItemObjectableScript GetSkinByID(string NameID)
     {
-        foreach (ItemObjectableScript _skinitem in Listskins)
+        foreach (ItemObjectableScript item in ListItems)
         {
-            if (_skinitem.NameItem == NameID)
+            if (item.NameItem == NameID)
             {
-                return _skinitem;
+                return item;
             }
 
         }
@@ -31,6 +31,6 @@ public class ItemManager : Singleton<ItemManager>
 
     public ItemObjectableScript[] LoadAllItemObject()
     {
-        return Listskins;
+        return ListItems;
     }
 }

@@ -33,7 +33,7 @@ public class killermode : MonoBehaviour {
     {
         setonStart();
 
-        NumEnemy = returnnumberEnemyLife();
+        NumEnemy = CountLivingEnemies();
         // Any enemy whose isdeath is false keeps the level unfinished, so each death posts false
         // until the last one.
         if (NumEnemy > 0)
@@ -48,7 +48,7 @@ public class killermode : MonoBehaviour {
     }
 
     public void setonStart() {
-        NumEnemy = returnnumberEnemyLife();
+        NumEnemy = CountLivingEnemies();
         setupUI();
     }
 
@@ -68,12 +68,12 @@ public class killermode : MonoBehaviour {
     /// Every tagged object must carry Enemy_Stickman. FindGameObjectsWithTag skips inactive
     /// objects, and the result is 0 when none are found.
     /// </summary>
-    int returnnumberEnemyLife() {
+    int CountLivingEnemies() {
         int num = 0;
         ListEnemy = GameObject.FindGameObjectsWithTag("Enemy_stickman");
-        foreach (GameObject i in ListEnemy)
+        foreach (GameObject enemy in ListEnemy)
         {
-            if (i.GetComponent<Enemy_Stickman>().isdeath == false)
+            if (enemy.GetComponent<Enemy_Stickman>().isdeath == false)
             {
                 num++;
             }

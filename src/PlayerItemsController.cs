@@ -4,9 +4,9 @@ using Assets.Scripts.Singleton;
 public class PlayerItemsController : MonoBehaviour {
 
     ItemObjectableScript[] ListItem;
-    PlayerController _p;
+    PlayerController _player;
     void Start () {
-        _p = GetComponent<PlayerController>();
+        _player = GetComponent<PlayerController>();
         ListItem = ItemManager.Instance.LoadAllItemObject();
     }
     /// <summary>
@@ -15,9 +15,9 @@ public class PlayerItemsController : MonoBehaviour {
     /// </summary>
     public void SetonStart()
     {
-        _p = GetComponent<PlayerController>();
+        _player = GetComponent<PlayerController>();
         ListItem = ItemManager.Instance.LoadAllItemObject();
-        _p.ChangeItemState();
+        _player.ChangeItemState();
     }
 
 }

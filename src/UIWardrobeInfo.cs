@@ -13,20 +13,20 @@ public class UIWardrobeInfo : MonoBehaviour {
     public Image ImgInfo;
     [HideInInspector]
     public skinsObjectableScript _Myskin;
-    private string _Dskin = "Default skin";
+    private string _DefaultSkinName = "Default skin";
     public Sprite _DefSprite;
     void Awake()
     {
         EventDispatcherExtension.RegisterListener(this, EventID.OnClickbtnWaredrop, (param) => OnClickbtnWaredropEvent((skinsObjectableScript)param));
-        txtCostumeName.text = _Dskin;
+        txtCostumeName.text = _DefaultSkinName;
         txtDescription.text = string.Empty;
         ImgInfo.sprite = _DefSprite;
         ImgInfo.SetNativeSize();
     }
-    void OnClickbtnWaredropEvent(skinsObjectableScript _param)
+    void OnClickbtnWaredropEvent(skinsObjectableScript skin)
     {
         print("post Event click wared");
-        SetonStart(_param);
+        SetonStart(skin);
     }
     public void SetonStart(skinsObjectableScript _MyInfo)
 	{
@@ -42,7 +42,7 @@ public class UIWardrobeInfo : MonoBehaviour {
 	    }
 	    else
 	    {
-	        txtCostumeName.text = _Dskin;
+	        txtCostumeName.text = _DefaultSkinName;
 	        txtDescription.text = string.Empty;
 	        ImgInfo.sprite = _DefSprite;
 	        ImgInfo.SetNativeSize();
