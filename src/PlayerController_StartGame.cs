@@ -76,11 +76,11 @@ public class PlayerController_StartGame : MonoBehaviour {
     /// <summary>
     /// Applies one gravity scale to every collected rigidbody; 0 stops them falling.
     /// </summary>
-    public void _SetRigibodyPlayer(float graviti)
+    public void _SetRigibodyPlayer(float gravity)
     {
         for (int i =0;i< _ListRigibody.Length;i++)
         {
-            _ListRigibody[i].gravityScale = graviti;
+            _ListRigibody[i].gravityScale = gravity;
         }
        
     }

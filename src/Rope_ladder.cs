@@ -20,14 +20,14 @@ public class Rope_ladder : MonoBehaviour {
         // The pose lists are filled in _ListRigi order. Reset relies on the indexes matching.
         _ListRigi = GetComponentsInChildren<Rigidbody2D>();
 
-        foreach (var i in _ListRigi)
+        foreach (var body in _ListRigi)
         {
-            i.gravityScale = 0;
-            i.inertia = 1;
+            body.gravityScale = 0;
+            body.inertia = 1;
 
-            _Listpos.Add(i.transform.position);
+            _Listpos.Add(body.transform.position);
 
-            _ListQua.Add(i.transform.rotation);
+            _ListQua.Add(body.transform.rotation);
         }
 
 
@@ -68,11 +68,11 @@ public class Rope_ladder : MonoBehaviour {
 
     public void OnPostEven()
     {
-        foreach (var i in _ListRigi)
+        foreach (var body in _ListRigi)
         {
-            i.bodyType = RigidbodyType2D.Dynamic;
-            i.constraints = RigidbodyConstraints2D.None;
-            i.gravityScale = 1;
+            body.bodyType = RigidbodyType2D.Dynamic;
+            body.constraints = RigidbodyConstraints2D.None;
+            body.gravityScale = 1;
         }
 
         // Index 0 stays Static as the anchor the rest hang from.

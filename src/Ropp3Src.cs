@@ -16,11 +16,11 @@ public class Ropp3Src : MonoBehaviour {
     void Start() {
         mainTrans = GetComponent<Transform>();
 
-        foreach (var i in _ListTransForm)
+        foreach (var segment in _ListTransForm)
         {
-            if (i != null)
+            if (segment != null)
             {
-                _ListStartPos.Add(i);
+                _ListStartPos.Add(segment);
             }
         }
         // Empty slots are dropped, so the array and the list keep the same entries.

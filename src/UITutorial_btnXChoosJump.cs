@@ -21,9 +21,9 @@ public class UITutorial_btnXChoosJump : MonoBehaviour
     void OnPlayerNeedUnLockbtnXEvent(object obj)
     {
         // The payload must be a bool; true enables the button.
-        bool a =(bool)obj;
-        print("state:"+a);
-        setIsLockBtn(a);
+        bool isUnLock =(bool)obj;
+        print("state:"+isUnLock);
+        setIsLockBtn(isUnLock);
     }
     public void setIsLockBtn(bool isUnLock)
     {
