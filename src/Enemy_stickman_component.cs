@@ -129,7 +129,7 @@ public class Enemy_stickman_component : MonoBehaviour {
 						// scaled by 2000. For example, an object 1 unit to the right gives a force
 						// of (2000,0).
 						Vector2 dir = collision.transform.position - this.gameObject.transform.position;
-						_Enem.gameObject.GetComponent<Rigidbody2D>().AddForce ((Vector2)dir*2000f);
+						_Enem.gameObject.GetComponent<Rigidbody2D>().AddForce (dir*2000f);
 		}
 	}
 		}

@@ -18,8 +18,7 @@ public class UIClothesPanelController : MonoBehaviour {
         EventDispatcherExtension.RegisterListener(this, EventID.OnChangeGold, OnchangGoldEvent);
         int goldstorage = Assets.Scripts.Singleton.Singleton<Assets.Scripts.Singleton.StorageLocal>.Instance.getGold();
         // "n0" adds the culture's group separators and no decimals, so 12345 becomes "12,345".
-        string _p = goldstorage.ToString("n0");
-        txtGold.text = _p;
+        txtGold.text = goldstorage.ToString("n0");
     }
 	void Start ()
     {
@@ -29,9 +28,8 @@ public class UIClothesPanelController : MonoBehaviour {
     void OnchangGoldEvent(object obj)
     {
         // Gold-change posters must send the new total as an int.
-        int param = (int)obj;
-        string _p = param.ToString("n0");
-        txtGold.text = _p;
+        int gold = (int)obj;
+        txtGold.text = gold.ToString("n0");
 
     }
     private void OnDestroy()
