@@ -46,8 +46,8 @@ public class PlayerClothesCtrl : MonoBehaviour
         print("skin normal");
         // Alpha 0 keeps the last costume's sprites assigned but fully transparent, so taking the
         // costume off makes it invisible rather than clearing it.
-        Color _c = new Color(1, 1, 1, 0);
-        ChangeSkin(_c);
+        Color transparent = new Color(1, 1, 1, 0);
+        ChangeSkin(transparent);
         // Must come after ChangeSkin, because ChangeSkin ends by hiding the default look; in the
         // other order the player would show no body at all.
         SetNormalSkin( true);
@@ -59,8 +59,8 @@ public class PlayerClothesCtrl : MonoBehaviour
         // none is marked, the default look is shown.
         foreach (skinsObjectableScript _skinsScriptable in Allskins)
         {
-            bool _b = Singleton<StorageShopCustome>.Instance.GetCostumeisChoosed(_skinsScriptable.Key);
-            if (_b)
+            bool isChosen = Singleton<StorageShopCustome>.Instance.GetCostumeisChoosed(_skinsScriptable.Key);
+            if (isChosen)
             {
                 _CurrentSkin = _skinsScriptable;
                 

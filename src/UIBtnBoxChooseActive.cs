@@ -19,10 +19,10 @@ public class UIBtnBoxChooseActive : MonoBehaviour {
     {
         EventDispatcherExtension.RegisterListener(this, EventID.OnReLoadoOutline, (param) => OnReLoadoOutlineEvent((String)param));
     }
-    void OnReLoadoOutlineEvent(string p)
+    void OnReLoadoOutlineEvent(string key)
     {
         // Only the button whose key matches turns its marker on; the others are left unchanged.
-        if (_MySkin != null && _MySkin.Key == p)
+        if (_MySkin != null && _MySkin.Key == key)
         {
             
             ischoosed = true;

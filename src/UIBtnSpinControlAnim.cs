@@ -30,8 +30,8 @@ public class UIBtnSpinControlAnim : MonoBehaviour {
     }
     void OnchangeNumberSpinEvent(object obj)
     {
-        int param = (int)obj;
-        if (param>0)
+        int numberSpin = (int)obj;
+        if (numberSpin>0)
         {
             AnimObj.SetActive(true);
         }

@@ -19,21 +19,21 @@ public class UISelectLevelControl : MonoBehaviour
     AllMapLoaded _AllloadMapData;
     public void Awake()
     {
-        int a = Singleton<StorageLocal>.Instance.getGold();
+        int gold = Singleton<StorageLocal>.Instance.getGold();
         
        
         // Example: 1234 formats as "1,234" with "n0", keeping group separators and no decimals.
-        string GoldString =a.ToString("n0");       
+        string GoldString =gold.ToString("n0");       
         txtGold.text = GoldString;
        this.RegisterListener(EventID.OnChangeGold,OnchangeGoldEvent);
     }
     void OnchangeGoldEvent(object obj)
     {
         // The OnChangeGold payload must be a boxed int, or the cast throws.
-        int a = (int)obj;
+        int gold = (int)obj;
         
        
-        string GoldString =a.ToString("n0");
+        string GoldString =gold.ToString("n0");
         txtGold.text = GoldString;
     }
     private void OnDestroy()
@@ -71,18 +71,18 @@ public class UISelectLevelControl : MonoBehaviour
         {
             // Each map is instantiated inactive; the list passed on below holds the prefabs
             // themselves, not these copies.
-            GameObject a = Instantiate(listMaps[i], listMaps[i].transform.position, Quaternion.identity);
-            a.SetActive(false);
+            GameObject map = Instantiate(listMaps[i], listMaps[i].transform.position, Quaternion.identity);
+            map.SetActive(false);
         }
         _AllloadMapData.setListAllMap(listMaps);
         for (int i=0;i< listMaps.Length; i++)
         {
             // The index is copied so each button gets its own map number.
             int n = i;
-            GameObject a = Instantiate(btnpref, btnpref.transform.position, Quaternion.identity);
-            a.GetComponent<UIbtnSelectLevel>().SetonStart(n);
-            a.transform.SetParent(contentParent.transform);
-            a.SetActive(true);
+            GameObject button = Instantiate(btnpref, btnpref.transform.position, Quaternion.identity);
+            button.GetComponent<UIbtnSelectLevel>().SetonStart(n);
+            button.transform.SetParent(contentParent.transform);
+            button.SetActive(true);
         }
        
         // The map count is passed so storage knows how many levels exist for this mode.

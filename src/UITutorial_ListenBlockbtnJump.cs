@@ -13,8 +13,8 @@ public class UITutorial_ListenBlockbtnJump : MonoBehaviour
     void OnPlayerBlockBtnJump3Event(object obj)
     {
         // true blocks the button and false allows clicks; the payload must be a bool.
-        bool issilential =(bool) obj;
-        if (issilential)
+        bool isBlocked =(bool) obj;
+        if (isBlocked)
         {
            GetComponent<Button>().enabled=false;
         }

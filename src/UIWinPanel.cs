@@ -43,11 +43,11 @@ public class UIWinPanel : MonoBehaviour {
 		// Reward is 150 plus level times a random 0 to 9; at level 4 with a roll of 5 that gives
 		// 170.
 		Dolar = 150 + StorageLocal.Instance.Level * Random.Range (0, 10);
-		int temDolar = StorageLocal.Instance.getGold ();
-		temDolar += Dolar;
+		int gold = StorageLocal.Instance.getGold ();
+		gold += Dolar;
 		// Gold is saved before the count-up, so the reward stands even if the animation is cut
 		// short.
-		StorageLocal.Instance.setGold (temDolar);
+		StorageLocal.Instance.setGold (gold);
 		Countnum = 0;
 		StartCoroutine (CounnumDolar_Action ());
 	}
@@ -76,11 +76,11 @@ public class UIWinPanel : MonoBehaviour {
 
 	public void OnActiveEffect ()
 	{
-		GameObject j = Instantiate (WinParticle, transform.position, Quaternion.identity);
-		j.transform.SetParent (transform);
-		j.SetActive (true);
-		j.transform.localScale = new Vector3 (1, 1, 1);
+		GameObject effect = Instantiate (WinParticle, transform.position, Quaternion.identity);
+		effect.transform.SetParent (transform);
+		effect.SetActive (true);
+		effect.transform.localScale = new Vector3 (1, 1, 1);
 		// Removed after 3 seconds.
-		Destroy (j, 3);
+		Destroy (effect, 3);
 	}
 }
