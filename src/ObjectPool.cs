@@ -55,12 +55,12 @@ public class ObjectPool : MonoBehaviour
         {
             if (o.ObjectPrefbs.name == namePref)
             {
-                foreach (var i in o.ListGameObjectPooleds)
+                foreach (var pooled in o.ListGameObjectPooleds)
                 {
-                    if (i.activeSelf)
+                    if (pooled.activeSelf)
                         continue;
 
-                    _GameObject = i;
+                    _GameObject = pooled;
                 }
             }
         }
@@ -79,15 +79,15 @@ public class ObjectPool : MonoBehaviour
             if (o.ObjectPrefbs.name == ListObjects[index].ObjectPrefbs.name)
             {
 
-                foreach (var i in o.ListGameObjectPooleds)
+                foreach (var pooled in o.ListGameObjectPooleds)
                 {
-                    if(i.gameObject == null)
+                    if(pooled.gameObject == null)
                         continue;
 
-                    if (i.activeSelf)
+                    if (pooled.activeSelf)
                         continue;
 
-                    _GameObject = i;
+                    _GameObject = pooled;
                 }
             }
         }

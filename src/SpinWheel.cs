@@ -141,9 +141,9 @@ public class SpinWheel : MonoBehaviour
                 break;
             case ItemSpinType.TypeJump:
                 _Audio = SoundManager.Load("Win");
-                JumpTypeObjectableScript typejoumpobj = GetJumpType();
-                StorageLocal.Instance.setIDJumpBuyed(typejoumpobj.NameJump, 1);
-                _UiLuckyWheel.setonStart(_item.ItemType, _Itemresult._ItemSpinObj, _JumpType: typejoumpobj);
+                JumpTypeObjectableScript jumpType = GetJumpType();
+                StorageLocal.Instance.setIDJumpBuyed(jumpType.NameJump, 1);
+                _UiLuckyWheel.setonStart(_item.ItemType, _Itemresult._ItemSpinObj, _JumpType: jumpType);
                 break;
            
                

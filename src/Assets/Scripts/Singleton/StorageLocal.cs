@@ -52,13 +52,13 @@ namespace Assets.Scripts.Singleton
             });
             EventDispatcherExtension.RegisterListener(this, EventID.isActiveBlood, (param) =>
             {
-                OnPostEvent((bool)param);
+                OnActiveBloodEvent((bool)param);
             });
         }
         /// <summary>
         /// Updates the in-memory flag and saves 1 or 0 so the choice survives restarts.
         /// </summary>
-        void OnPostEvent(bool param)
+        void OnActiveBloodEvent(bool param)
         {
             CanBloodEffects = param;
             if (param)
@@ -326,9 +326,8 @@ namespace Assets.Scripts.Singleton
 
         public void SetDateSavePlayerWhenPlayerLogin(string _Date)
         {
-            string _SaveDate = _Date;
-            Debug.Log("time save:" + _SaveDate);
-            PlayerPrefs.SetString("DATETIME", _SaveDate);
+            Debug.Log("time save:" + _Date);
+            PlayerPrefs.SetString("DATETIME", _Date);
         }
         /// <summary>
         /// Counts levels 0 to numLv-1 whose lock value is 2 in the current mode; numLv 5 checks
@@ -336,15 +335,15 @@ namespace Assets.Scripts.Singleton
         /// </summary>
         public int GetAllmapisOvered(int numLv)
         {
-            int _cout = 0;
+            int count = 0;
             for (int i = 0; i < numLv; i++)
             {
-                if (getLevelLock(i) == 2)
+                if (getLevelLock(i) == Configs.LvlockType.Opened)
                 {
-                    _cout++;
+                    count++;
                 }
             }
-            return _cout;
+            return count;
         }
         public float GetMusic()
         {
