@@ -180,7 +180,7 @@ public class PlayerController : MonoBehaviour
     float timeRotate = 0.75f;
     public float tempspeedRotate = -1f;
     float MAXROTATE = 50;
-    private void FixIteriaPlayer()
+    private void FixInertiaPlayer()
     {
         foreach (Rigidbody2D t in _listRigi)
         {
@@ -191,7 +191,7 @@ public class PlayerController : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        FixIteriaPlayer();
+        FixInertiaPlayer();
         setMultiComponentRigi();
 
         isjumped = false;
@@ -290,7 +290,7 @@ public class PlayerController : MonoBehaviour
     /// </summary>
     public void SetonStart()
     {
-        FixIteriaPlayer();
+        FixInertiaPlayer();
         isjumped = false;
         isSlowmotion = false;
         isslowmoting = false;
@@ -544,17 +544,17 @@ public class PlayerController : MonoBehaviour
     /// entries 2*i and 2*i+1. A null joint still consumes its pair, so the rest of the table stays
     /// aligned with later joints.
     /// </summary>
-    public void NormalState(HingeJoint2D[] _ListHighJoin2d, float[] __ListLimit)
+    public void NormalState(HingeJoint2D[] joints, float[] limitTable)
     {
         int k = 0;
-        for (int i = 0; i < _ListHighJoin2d.Length; i++)
+        for (int i = 0; i < joints.Length; i++)
         {
             JointAngleLimits2D a = new JointAngleLimits2D();
-            a.min = __ListLimit[k];
-            a.max = __ListLimit[k + 1];
-            if (_ListHighJoin2d[i] != null)
+            a.min = limitTable[k];
+            a.max = limitTable[k + 1];
+            if (joints[i] != null)
             {
-                _ListHighJoin2d[i].limits = a;
+                joints[i].limits = a;
             }
             // The table cursor advances even for a null joint, which keeps the pairs matched to
             // their joint index.
@@ -597,21 +597,21 @@ public class PlayerController : MonoBehaviour
             {
                 // unholded
 
-                HingeJoint2D[] _dubblejoit = HandRight.GetComponents<HingeJoint2D>();
+                HingeJoint2D[] rightJoints = HandRight.GetComponents<HingeJoint2D>();
                 // GetComponents returns only the joints that exist, so a hand with a single joint
                 // throws here rather than yielding null.
-                if (_dubblejoit[1] != null)
+                if (rightJoints[1] != null)
                 {
-                    _dubblejoit[1].connectedBody = null;
-                    Destroy(_dubblejoit[1]);
+                    rightJoints[1].connectedBody = null;
+                    Destroy(rightJoints[1]);
                 }
 
 
-                HingeJoint2D[] _dubblejoit1 = HandLeft.GetComponents<HingeJoint2D>();
-                if (_dubblejoit1[1] != null)
+                HingeJoint2D[] leftJoints = HandLeft.GetComponents<HingeJoint2D>();
+                if (leftJoints[1] != null)
                 {
-                    _dubblejoit1[1].connectedBody = null;
-                    Destroy(_dubblejoit1[1]);
+                    leftJoints[1].connectedBody = null;
+                    Destroy(leftJoints[1]);
                 }
 
                 // The holding flags clear 0.25 real seconds later, which keeps the hands from
@@ -719,14 +719,14 @@ public class PlayerController : MonoBehaviour
     /// numCoundAdd is never reset here, so it only runs through once per component lifetime unless
     /// it is reset elsewhere.
     /// </summary>
-    IEnumerator Addluctutu(float deltatime, float _xforce, float _yforce)
+    IEnumerator AddForceGradually(float deltatime, float _xforce, float _yforce)
     {
         if (numCoundAdd < CoundAllLuc)
         {
             _listRigi[8].AddForce(new Vector2(_xforce, _yforce) / Time.timeScale);
             numCoundAdd++;
             yield return new WaitForSeconds(0f);
-            StartCoroutine(Addluctutu(deltatime, _xforce, _yforce));
+            StartCoroutine(AddForceGradually(deltatime, _xforce, _yforce));
         }
         else
         {
@@ -835,10 +835,10 @@ public class PlayerController : MonoBehaviour
         // ±90.5 range, and joints 3 and 5 are left unlimited so the body can swing freely.
         if (isSwinging)
         {
-            JointAngleLimits2D _ja = new JointAngleLimits2D();
-            _ja.min = -90.5f;
-            _ja.max = 90.5f;
-            _ListHingeJoin[0].limits = _ja;
+            JointAngleLimits2D swingLimits = new JointAngleLimits2D();
+            swingLimits.min = -90.5f;
+            swingLimits.max = 90.5f;
+            _ListHingeJoin[0].limits = swingLimits;
             // Limits on joint 0 are switched off and then back on within the same frame, so the
             // new range is what is in force afterward.
             _ListHingeJoin[0].useLimits = false;
@@ -963,7 +963,7 @@ public class PlayerController : MonoBehaviour
                     // After 0.5 real seconds the pose switches to breaker, whose wide limits let
                     // the body go loose after landing.
                     StartCoroutine(DelayNormalState());
-                    FixIteriaPlayer();
+                    FixInertiaPlayer();
                     isGrounded = true;
                     _GameControll.isStartRestart = true;
                     if (!slowedWithEnemy)
@@ -1216,11 +1216,11 @@ public class PlayerController : MonoBehaviour
     public void Effect_Animation_Right()
     {
         Vector2 position = new Vector2(_ListComponentPlayer[12].position.x, _ListComponentPlayer[12].position.y - 0.05f);
-        GameObject _BufferPoint;
-        _BufferPoint = Instantiate(GroundHitPref, position, Quaternion.identity);
+        GameObject groundHit;
+        groundHit = Instantiate(GroundHitPref, position, Quaternion.identity);
 
         _PlayerMove.moveSpeed += .5f;
-        DestroyObject(_BufferPoint, 1f);
+        DestroyObject(groundHit, 1f);
     }
 
     public void Effect_Animation_Left()
@@ -1228,11 +1228,11 @@ public class PlayerController : MonoBehaviour
         // X comes from foot 13 and Y from foot 12, but the effect is spawned at foot 13's own
         // position, so the computed point is unused.
         Vector2 position = new Vector2(_ListComponentPlayer[13].position.x, _ListComponentPlayer[12].position.y - .05f);
-        GameObject _BufferPoint;
-        _BufferPoint = Instantiate(GroundHitPref, _ListComponentPlayer[13].position, Quaternion.identity);
+        GameObject groundHit;
+        groundHit = Instantiate(GroundHitPref, _ListComponentPlayer[13].position, Quaternion.identity);
 
         _PlayerMove.moveSpeed += .5f;
-        DestroyObject(_BufferPoint, 1f);
+        DestroyObject(groundHit, 1f);
     }
 
     public void PlayerUpdateRotateForceAdd()
