@@ -38,7 +38,7 @@ public class Coutin : MonoBehaviour {
 	}
 
     void Start () {
-		_UI = GameObject.FindObjectOfType<UIGameController>() as UIGameController;
+		_UI = GameObject.FindObjectOfType<UIGameController>();
 	}
 
    void OnPlayerCompleted(bool param) {
@@ -48,7 +48,7 @@ public class Coutin : MonoBehaviour {
 	public void setonStart()
 	{
 		isCompleted = false;
-		_UI = GameObject.FindObjectOfType<UIGameController>() as UIGameController;
+		_UI = GameObject.FindObjectOfType<UIGameController>();
 	}
 
 	public void ActiveResetPanel()

@@ -78,11 +78,9 @@ public class GameController : MonoBehaviour
 
     public void btnStartClick(float xforce)
     {
-        float xFinalForce = 0;
-        xFinalForce = xforce;
         // Scales the current force rather than setting it, so repeated calls compound: luc 10 with
         // xforce 1.5 gives 15, then 22.5.
-        _PlayerController.luc = _PlayerController.luc * xFinalForce + 0;
+        _PlayerController.luc = _PlayerController.luc * xforce + 0;
 
         CanPushtoJump = true;//bat dau di chuyển
         _Player.isrun = true;
@@ -94,10 +92,7 @@ public class GameController : MonoBehaviour
     /// </summary>
     public void btnStartClick(float xforce, float yforce, float distance)
     {
-        float finalxforce = 0;
-
-        finalxforce = xforce;
-        _PlayerController.xforce = finalxforce;
+        _PlayerController.xforce = xforce;
         _PlayerController.yforce = yforce;
         _PlayerController.DistanceSimulator = distance;
         _PlayerController.isSimulator = true;

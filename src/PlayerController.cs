@@ -234,8 +234,7 @@ public class PlayerController : MonoBehaviour
         // later are not covered.
         foreach (HingeJoint2D t in _ListItems)
         {
-            var a = t.gameObject.GetComponent<Rigidbody2D>();
-            _ListRigiItems.Add(a);
+            _ListRigiItems.Add(t.gameObject.GetComponent<Rigidbody2D>());
         }
 
         // activeSlowmotionStart

@@ -21,8 +21,7 @@ public class UISpinManager : MonoBehaviour
         ChecknumberSpinActivebtnScale();
         Gold = StorageLocal.Instance.getGold();
         // "n0" adds the culture's group separators and no decimals, so 12345 shows as "12,345".
-        string textGold = Gold.ToString("n0");
-        txtGold.text = textGold;
+        txtGold.text = Gold.ToString("n0");
         this.RegisterListener(EventID.OnChangeGold, OnChangeGoldEvent);
         this.RegisterListener(EventID.OnchangeNumberSpin, OnchangeNumberSpinEvent);
     }
@@ -49,8 +48,7 @@ public class UISpinManager : MonoBehaviour
     void OnChangeGoldEvent(object obj)
     {
         Gold = (int)obj;
-        string textGold = Gold.ToString("n0");
-        txtGold.text = textGold;
+        txtGold.text = Gold.ToString("n0");
     }
     public void btnX_Click()
     {

@@ -93,13 +93,9 @@ public class UITutorial_TopPn : MonoBehaviour {
 	/// </summary>
 	private void ChangeStateColor (bool isAqua){
 		if (isAqua) {
-			Color temAqua = txtTop.color;
-			temAqua = _AquaColor;
-			txtTop.color = temAqua;
+			txtTop.color = _AquaColor;
 		} else {
-			Color temNormlar = txtTop.color;
-			temNormlar = _normalColor;
-			txtTop.color = temNormlar;
+			txtTop.color = _normalColor;
 		}
 	}
 

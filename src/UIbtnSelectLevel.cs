@@ -18,8 +18,7 @@ public class UIbtnSelectLevel : MonoBehaviour
     {
         // Levels are stored from 0 but shown from 1: level 0 reads "1".
         txtLevel.text = (Level + 1).ToString();
-        int key = StorageLocal.Instance.getLevelLock(Level);
-        isLock = key;
+        isLock = StorageLocal.Instance.getLevelLock(Level);
 
         //lock
         if (isLock == 0)
