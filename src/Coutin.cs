@@ -7,7 +7,7 @@ public class Coutin : MonoBehaviour {
 	public bool isCompleted;
 	UIGameController _UI;
 
-	private  const string nameScene = "Tutorial";
+	private  const string tutorialScene = "Tutorial";
 	bool IsGoodjob;
 	bool isCompletedTutorial;
 	private UItutorial_Goodjob_Controller _UIGjCtrl;
@@ -57,10 +57,10 @@ public class Coutin : MonoBehaviour {
 		// Game time stays frozen after this method, since nothing here sets timeScale back.
 		Time.timeScale = 0;
 
-		string nameSecene = string.Empty;
-		nameSecene =SceneManager.GetActiveScene ().name;
+		string currentScene = string.Empty;
+		currentScene =SceneManager.GetActiveScene ().name;
 
-		if (nameScene != nameSecene) {
+		if (tutorialScene != currentScene) {
 			if (!isCompleted) {
 				SoundManager.PlaySFX(SoundManager.Load("lose"), false, 0, float.MaxValue, float.MaxValue, default(Vector3), null, SoundDuckingSetting.DoNotDuck, 0, 1);
 				_UI.RestartPanel_Click();

@@ -14,7 +14,7 @@ public static class EventDispatcherExtension
         EventDispatcher.Instance.RegisterListener(eventID, callback);
     }
 
-    public static void PostEvent(this MonoBehaviour listener, EventID eventID, System.Object param)
+    public static void PostEvent(this MonoBehaviour sender, EventID eventID, System.Object param)
     {
         EventDispatcher.Instance.PostEvent(eventID, param);
     }

@@ -3,13 +3,13 @@ using Assets.Scripts.Singleton;
 
 public class ItemSpinManager : Singleton<ItemSpinManager>
 {
-    private ItemSpinObjectableScript[] Listskins = null;
+    private ItemSpinObjectableScript[] ListItems = null;
     private ItemSpinManager() { }
 
     void Awake()
     {
         // Loads every asset under Resources/ItemSpin once; the list stays null until Awake.
-        Listskins = Resources.LoadAll<ItemSpinObjectableScript>("ItemSpin");
+        ListItems = Resources.LoadAll<ItemSpinObjectableScript>("ItemSpin");
     }
 
     /// <summary>
@@ -17,11 +17,11 @@ public class ItemSpinManager : Singleton<ItemSpinManager>
     /// </summary>
     public ItemSpinObjectableScript GetSkinByID(string NameID)
     {
-        foreach (ItemSpinObjectableScript _skinitem in Listskins)
+        foreach (ItemSpinObjectableScript item in ListItems)
         {
-            if (_skinitem.Key_Item == NameID)
+            if (item.Key_Item == NameID)
             {
-                return _skinitem;
+                return item;
             }
 
         }
@@ -31,6 +31,6 @@ public class ItemSpinManager : Singleton<ItemSpinManager>
 
     public ItemSpinObjectableScript[] LoadAllItemSpinObject()
     {
-        return Listskins;
+        return ListItems;
     }
 }

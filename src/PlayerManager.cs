@@ -14,8 +14,8 @@ public class PlayerManager : MonoBehaviour {
     /// </summary>
     public GameObject GetNewPlayer()
     {
-        GameObject _playerChild = Instantiate(_PlayerPref, _PostionStart.position, Quaternion.identity);
-        return _playerChild.transform.GetComponentInChildren<PlayerController>().gameObject;
+        GameObject playerRoot = Instantiate(_PlayerPref, _PostionStart.position, Quaternion.identity);
+        return playerRoot.transform.GetComponentInChildren<PlayerController>().gameObject;
         
     }
     // Update is called once per frame

@@ -24,9 +24,9 @@ public class TimeManager : MonoBehaviour
         {
             // Both sides are midnight-aligned, so any later calendar day gives at least 1, even a
             // minute past midnight.
-            System.TimeSpan t2 = System.DateTime.Parse(_CurrentDate).Date - System.DateTime.Parse(_SaveDate); // cal distan 
+            System.TimeSpan elapsed = System.DateTime.Parse(_CurrentDate).Date - System.DateTime.Parse(_SaveDate); // cal distan 
             // A clock set backwards gives zero or negative days, which grants nothing.
-            if (t2.Days > 0) // check login next day.
+            if (elapsed.Days > 0) // check login next day.
             {
                 print("add number spin");
                 StorageLocal.Instance.SubOrAddNumberSpin(numberSpin);

@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 
 public class UIbtnSelectLevel : MonoBehaviour
 {
-    int isLock;
+    int lockState;
     public Text txtLevel;
     public Image ImgState;
     public GameObject BGLock;
@@ -18,15 +18,15 @@ public class UIbtnSelectLevel : MonoBehaviour
     {
         // Levels are stored from 0 but shown from 1: level 0 reads "1".
         txtLevel.text = (Level + 1).ToString();
-        isLock = StorageLocal.Instance.getLevelLock(Level);
+        lockState = StorageLocal.Instance.getLevelLock(Level);
 
         //lock
-        if (isLock == 0)
+        if (lockState == 0)
         {
             BGLock.SetActive(true);
             GetComponent<Button>().enabled = false;
         }
-        else if (isLock == 1)//active
+        else if (lockState == 1)//active
         {
             BGLock.SetActive(false);
             GetComponent<Button>().enabled = true;
@@ -34,7 +34,7 @@ public class UIbtnSelectLevel : MonoBehaviour
             // the scene twice per click.
             GetComponent<Button>().onClick.AddListener(() => LoadGameInScene(Level));
         }
-        else if (isLock == 2)//complete
+        else if (lockState == 2)//complete
         {
             BGLock.SetActive(false);
             ImgState.enabled = true;
