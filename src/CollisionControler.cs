@@ -15,12 +15,12 @@ public class CollisionControler : MonoBehaviour {
 	private ObjectPool _obj;
 	private bool isLockCollision;
 	private bool isInstantHit;
-	private int numCoundAdd;
+	private int pushesDone;
 	private bool isLockBuffer;
 	public GameObject[] SpriteChange;
 	private float Dame = 3500;
 	private float _ratio = 250f;
-	private int CoundAllLuc = 10;
+	private int pushCount = 10;
 	private void Start()
 	{
 		_PlayerControl = FindObjectOfType<PlayerController>();
@@ -35,12 +35,12 @@ public class CollisionControler : MonoBehaviour {
 		}
 		EventDispatcherExtension.RegisterListener(this, EventID.isActiveBlood, (param) =>
 		{
-			OnPostEvent((bool)param);
+			OnActiveBloodEvent((bool)param);
 		});
 		isLockCollision = false;
 	}
 
-	private void OnPostEvent(bool param)
+	private void OnActiveBloodEvent(bool param)
 	{
 		isactiveBlood = param;
 	}
@@ -50,7 +50,7 @@ public class CollisionControler : MonoBehaviour {
 		yield return new WaitForSeconds(0.75f);
 		isBloodted = false;
 	}
-	IEnumerator DelayIsSouned(float time)
+	IEnumerator DelaySoundLock(float time)
 	{
 		isSounded = true;
 		yield return new WaitForSeconds(time);
@@ -70,7 +70,7 @@ public class CollisionControler : MonoBehaviour {
 			// two seconds.
 			if (isSounded == false)
 			{
-				StartCoroutine(DelayIsSouned(2));
+				StartCoroutine(DelaySoundLock(2));
 				if (delta > 1200)
 				{
 					// Random.Range with ints excludes the upper bound, so only cases 0 to 4 are
@@ -145,7 +145,7 @@ public class CollisionControler : MonoBehaviour {
 		{
 			// Buffer_2 contacts restart the sound lock on every stay frame, whether or not a sound
 			// plays.
-			StartCoroutine(DelayIsSouned(1.5f));
+			StartCoroutine(DelaySoundLock(1.5f));
 			if (delta > 100 && delta < 400)
 			{
 				switch (Random.Range(0, 3))
@@ -391,19 +391,19 @@ public class CollisionControler : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Applies the launch in CoundAllLuc equal pushes, one every delta seconds, until numCoundAdd
+	/// Applies the launch in pushCount equal pushes, one every delta seconds, until pushesDone
 	/// reaches the cap.
 	/// </summary>
-	IEnumerator Addluctutu(float delta, float deltax, float deltay)
+	IEnumerator AddLaunchPush(float delta, float deltax, float deltay)
 	{
-		if (numCoundAdd < CoundAllLuc)
+		if (pushesDone < pushCount)
 		{
 
-			Vector2 tamAdd = new Vector2(_PlayerControl._RigiPlayer.gameObject.transform.position.x, _PlayerControl._RigiPlayer.gameObject.transform.position.y);
-			_PlayerControl._RigiPlayer.AddForceAtPosition(new Vector2(deltax, deltay), tamAdd);
-			numCoundAdd = numCoundAdd + 1;
+			Vector2 playerPosition = new Vector2(_PlayerControl._RigiPlayer.gameObject.transform.position.x, _PlayerControl._RigiPlayer.gameObject.transform.position.y);
+			_PlayerControl._RigiPlayer.AddForceAtPosition(new Vector2(deltax, deltay), playerPosition);
+			pushesDone = pushesDone + 1;
 			yield return new WaitForSeconds(delta);
-			StartCoroutine(Addluctutu(delta, deltax, deltay));
+			StartCoroutine(AddLaunchPush(delta, deltax, deltay));
 		}
 		else
 		{
@@ -422,12 +422,12 @@ public class CollisionControler : MonoBehaviour {
 	{
 		// Realtime wait, so the 0.15 second delay still runs when timeScale is changed.
 		yield return new WaitForSecondsRealtime(0.15f);
-		// With CoundAllLuc 10: pushes 0.025 s apart, each Xmax/10 sideways and Ymax*25 upward.
-		float delta = 0.25f / CoundAllLuc;
-		float deltax = buf.Xmax / CoundAllLuc;
-		float deltay = buf.Ymax * _ratio / CoundAllLuc;
-		numCoundAdd = 0;
-		StartCoroutine(Addluctutu(delta, deltax, deltay));
+		// With pushCount 10: pushes 0.025 s apart, each Xmax/10 sideways and Ymax*25 upward.
+		float delta = 0.25f / pushCount;
+		float deltax = buf.Xmax / pushCount;
+		float deltay = buf.Ymax * _ratio / pushCount;
+		pushesDone = 0;
+		StartCoroutine(AddLaunchPush(delta, deltax, deltay));
 
 	}
 	IEnumerator DelayInstantHit()
