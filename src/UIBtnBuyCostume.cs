@@ -44,15 +44,15 @@ public class UIBtnBuyCostume : MonoBehaviour {
     }
     public void CheckBuyedActiveBtn()
     {
-        bool checkmua = Singleton<StorageShopCustome>.Instance.CostumeGetState(_MyInfo.Key);
+        bool isOwned = Singleton<StorageShopCustome>.Instance.CostumeGetState(_MyInfo.Key);
         // Owned costumes hide their button; the affordability marker is updated only for ones not
         // owned.
-        gameObject.SetActive(!checkmua);
-        if (checkmua == false)
+        gameObject.SetActive(!isOwned);
+        if (isOwned == false)
         {
-            int goldstogare = Singleton<StorageLocal>.Instance.getGold();
+            int gold = Singleton<StorageLocal>.Instance.getGold();
             // Equal gold counts as affordable, for example 50 gold against a cost of 50.
-            if (goldstogare >= _MyInfo.Cost)
+            if (gold >= _MyInfo.Cost)
             {
 
                 _UIShopKey.setBuyed(true);

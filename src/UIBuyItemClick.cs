@@ -39,9 +39,9 @@ public class UIBuyItemClick : MonoBehaviour {
             Singleton<StorageLocal>.Instance.setIDItemsBuyed(NameItems,1);
 
             // Each row re-reads its bought flag so the lock icons update at once.
-            foreach (UIBuyItems IsBuy in _uiBuy)
+            foreach (UIBuyItems row in _uiBuy)
             {
-                IsBuy.setonStart();
+                row.setonStart();
             }
             gameObject.SetActive(false);
         }

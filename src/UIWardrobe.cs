@@ -31,8 +31,8 @@ public class UIWardrobe : MonoBehaviour {
     {
         _MySkin = param;
         // Shows unequip when the clicked costume is the one equipped, equip otherwise.
-        bool checkshoedunquip = Singleton<StorageShopCustome>.Instance.GetCostumeisChoosed(param.Key);
-        if(checkshoedunquip)
+        bool isEquipped = Singleton<StorageShopCustome>.Instance.GetCostumeisChoosed(param.Key);
+        if(isEquipped)
         {
             btnEquip.SetActive(false);
             btnUnEquip.SetActive(true);
@@ -58,9 +58,9 @@ public class UIWardrobe : MonoBehaviour {
 	    // Only owned costumes get a button; the rest are skipped.
 	    foreach (skinsObjectableScript _s in ListSkins)
 	    {
-	        bool checkKey = false;
-            checkKey = Singleton<StorageShopCustome>.Instance.CostumeGetState(_s.Key);
-	        if(checkKey)
+	        bool isOwned = false;
+            isOwned = Singleton<StorageShopCustome>.Instance.CostumeGetState(_s.Key);
+	        if(isOwned)
 	        {
 	            GameObject obj =Instantiate(btnWaredrovepref) as GameObject;
 	            obj.transform.SetParent(Contents);
@@ -79,18 +79,18 @@ public class UIWardrobe : MonoBehaviour {
     {
         SoundManager.PlaySFX(SoundManager.Load("Button click"), false, 0, float.MaxValue, float.MaxValue, new Vector3());
         // Clears every chosen flag first so at most one costume is marked as chosen.
-        setoffAllbtnChoossed();
+        ClearAllChosen();
         // The rebuild runs while nothing is chosen, then the outline event marks the new choice on
         // the fresh buttons.
         SetonStart();
         // The costume to equip is the one shown in the wardrobe info panel; nothing happens if
         // none is shown.
-        skinsObjectableScript param = GetSkinsWillChoose();
-        if(param!=null)
+        skinsObjectableScript skin = GetSkinsWillChoose();
+        if(skin!=null)
         {
-            Singleton<StorageShopCustome>.Instance.setCostumeisChoosed(param.Key,true);
-            EventDispatcherExtension.PostEvent(this,EventID.OnReLoadoOutline,param.Key);
-            EventDispatcherExtension.PostEvent(this, EventID.OnChangeSkinPlayer, param);
+            Singleton<StorageShopCustome>.Instance.setCostumeisChoosed(skin.Key,true);
+            EventDispatcherExtension.PostEvent(this,EventID.OnReLoadoOutline,skin.Key);
+            EventDispatcherExtension.PostEvent(this, EventID.OnChangeSkinPlayer, skin);
 
             btnEquip.SetActive(false);
             btnUnEquip.SetActive(true);
@@ -107,8 +107,8 @@ public class UIWardrobe : MonoBehaviour {
        
         // Needs _MySkin set by an earlier wardrobe click; if none was made it is null and this
         // line throws.
-        bool check = Singleton<StorageShopCustome>.Instance.GetCostumeisChoosed(_MySkin.Key);
-        if (check)
+        bool isChosen = Singleton<StorageShopCustome>.Instance.GetCostumeisChoosed(_MySkin.Key);
+        if (isChosen)
         { 
             Singleton<StorageShopCustome>.Instance.setCostumeisChoosed(_MySkin.Key, false);
             EventDispatcherExtension.PostEvent(this, EventID.OnUnEquipClick);
@@ -118,12 +118,12 @@ public class UIWardrobe : MonoBehaviour {
         SetonStart();
     }
 
-    void setoffAllbtnChoossed()
+    void ClearAllChosen()
     {
         foreach (skinsObjectableScript _s in ListSkins)
         {
-            bool check = Singleton<StorageShopCustome>.Instance.GetCostumeisChoosed(_s.Key);
-            if(check)
+            bool isChosen = Singleton<StorageShopCustome>.Instance.GetCostumeisChoosed(_s.Key);
+            if(isChosen)
             {
 
                 Singleton<StorageShopCustome>.Instance.setCostumeisChoosed(_s.Key, false);
