@@ -31,17 +31,17 @@ public class MapControlInstantEnemy : MonoBehaviour
             i.SetActive(false);
         }
 
-        foreach (var i in ListTransformEnemy)
+        foreach (var marker in ListTransformEnemy)
         {
             int rand = 0;
             // The integer max is exclusive, so with 3 prefabs the index is 0, 1 or 2.
             rand = Random.Range(0, EnemyPref.Length);
-            GameObject _g = Instantiate(EnemyPref[rand], i.transform.position, i.transform.rotation);
-            if (_g != null)
+            GameObject enemy = Instantiate(EnemyPref[rand], marker.transform.position, marker.transform.rotation);
+            if (enemy != null)
             {
-                _g.transform.SetParent(transform);
-                _g.transform.localScale = i.transform.localScale;
-                _ListEnemy.Add(_g);
+                enemy.transform.SetParent(transform);
+                enemy.transform.localScale = marker.transform.localScale;
+                _ListEnemy.Add(enemy);
             }
         }
     }

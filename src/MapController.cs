@@ -36,21 +36,21 @@ public class MapController : MonoBehaviour
         LoadLevel(newLevel);
     }
 
-    private void LoadLevel(int idex) {
-        Level = idex;
+    private void LoadLevel(int index) {
+        Level = index;
 
         // An index past the map list loads nothing, and the current map stays.
         if (Level < ListMap.Length) {
             // Hide the current platforms first so only the new map shows.
             offAllPlatform();
 
-            GameObject _g1 = Instantiate(ListMap[Level]);
+            GameObject map = Instantiate(ListMap[Level]);
 
-            _g1.SetActive(true);
+            map.SetActive(true);
 
             // Enemies are spawned before counting, so the enemy count and UI match the new map.
             if (iskillerMode) {
-                _g1.GetComponent<MapControlInstantEnemy>().setonStart();
+                map.GetComponent<MapControlInstantEnemy>().setonStart();
                 GetComponent<killermode>().setonStart();
             }
         }
@@ -91,13 +91,13 @@ public class MapController : MonoBehaviour
         {
             offAllPlatform();
 
-            GameObject _g1 = Instantiate(ListMap[levelUnlock]);
+            GameObject map = Instantiate(ListMap[levelUnlock]);
 
-            _g1.SetActive(true);
+            map.SetActive(true);
 
             if (iskillerMode)
             {
-                _g1.GetComponent<MapControlInstantEnemy>().setonStart();
+                map.GetComponent<MapControlInstantEnemy>().setonStart();
                 GetComponent<killermode>().setonStart();
             }
         }
@@ -118,9 +118,9 @@ public class MapController : MonoBehaviour
     public void offAllPlatform() {
         GameObject[] platforms = GameObject.FindGameObjectsWithTag("Platform");
 
-        foreach (GameObject onje in platforms)
+        foreach (GameObject platform in platforms)
         {
-            onje.SetActive(false);
+            platform.SetActive(false);
         }
     }
 }

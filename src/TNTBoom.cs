@@ -37,9 +37,9 @@ public class TNTBoom : MonoBehaviour
             // does not.
             if (value > Force)
             {
-                GameObject _g = Instantiate(BoomEffect, transform.position, Quaternion.identity);
+                GameObject effect = Instantiate(BoomEffect, transform.position, Quaternion.identity);
 
-                Destroy(_g, 1);
+                Destroy(effect, 1);
 
                 GetComponent<SpriteRenderer>().enabled = false;
                 // As a trigger and Static, the hidden crate neither blocks nor moves while the
