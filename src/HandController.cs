@@ -45,21 +45,21 @@ public class HandController : MonoBehaviour
                 isholding = true;
                 holdhand2.GetComponent<HandController>().isholding = true;
                 holdhand2.GetComponent<HandController>().holded = true;
-                HingeJoint2D hingValve = this.gameObject.AddComponent<HingeJoint2D>();
+                HingeJoint2D hinge = this.gameObject.AddComponent<HingeJoint2D>();
                
-                hingValve.connectedBody = collision.gameObject.GetComponent<Rigidbody2D>();
+                hinge.connectedBody = collision.gameObject.GetComponent<Rigidbody2D>();
                 // The other hand is turned to match this one, so both hold at the same angle.
                 _Hand2.transform.rotation = thisHand.transform.rotation;
                 _HandHand2.transform.rotation = thisHandHand.transform.rotation;
-				HingeJoint2D hingValve2 = holdhand2.gameObject.AddComponent<HingeJoint2D>();
-				hingValve2.connectedBody = collision.gameObject.GetComponent<Rigidbody2D>();
+				HingeJoint2D otherHinge = holdhand2.gameObject.AddComponent<HingeJoint2D>();
+				otherHinge.connectedBody = collision.gameObject.GetComponent<Rigidbody2D>();
                 holded = true;
-                hingValve.autoConfigureConnectedAnchor = true;
+                hinge.autoConfigureConnectedAnchor = true;
                 // Both anchors use this hand's first contact point, so contacts must not be empty
                 // here.
-                hingValve.anchor = hingValve.transform.InverseTransformPoint((Vector3)collision.contacts[0].point);
-                hingValve2.autoConfigureConnectedAnchor = true;
-                hingValve2.anchor = hingValve2.transform.InverseTransformPoint((Vector3)collision.contacts[0].point);
+                hinge.anchor = hinge.transform.InverseTransformPoint((Vector3)collision.contacts[0].point);
+                otherHinge.autoConfigureConnectedAnchor = true;
+                otherHinge.anchor = otherHinge.transform.InverseTransformPoint((Vector3)collision.contacts[0].point);
             }
 		}
     }

@@ -3,13 +3,13 @@ using Assets.Scripts.Singleton;
 
 public class JumpTypeManager : Singleton<JumpTypeManager>
 {
-    private JumpTypeObjectableScript[] Listskins = null;
+    private JumpTypeObjectableScript[] ListJumpTypes = null;
     private JumpTypeManager() { }
 
     void Awake()
     {
         // Loads every asset under Resources/JumpType once; the list stays null until Awake.
-        Listskins = Resources.LoadAll<JumpTypeObjectableScript>("JumpType");
+        ListJumpTypes = Resources.LoadAll<JumpTypeObjectableScript>("JumpType");
     }
 
     /// <summary>
@@ -17,11 +17,11 @@ public class JumpTypeManager : Singleton<JumpTypeManager>
     /// </summary>
     public JumpTypeObjectableScript GetSkinByID(string NameID)
     {
-        foreach (JumpTypeObjectableScript _skinitem in Listskins)
+        foreach (JumpTypeObjectableScript jumpType in ListJumpTypes)
         {
-            if (_skinitem.NameJump == NameID)
+            if (jumpType.NameJump == NameID)
             {
-                return _skinitem;
+                return jumpType;
             }
 
         }
@@ -31,6 +31,6 @@ public class JumpTypeManager : Singleton<JumpTypeManager>
 
     public JumpTypeObjectableScript[] LoadAllSkinObject()
     {
-        return Listskins;
+        return ListJumpTypes;
     }
 }

@@ -22,20 +22,20 @@ public class LimitAngleBase : MonoBehaviour
 		_PlayerTranForm[1].transform.eulerAngles = new Vector3(0, 0, 25);
 		_PlayerTranForm[2].transform.eulerAngles = new Vector3(0, 0, -20);
 		_PlayerTranForm[3].transform.eulerAngles = new Vector3(0, 0, 0);
-		int IdT = 0;
+		int limitIndex = 0;
 		// _ListLimit holds min and max pairs per joint, so it needs twice as many entries as
 		// joints; joint 1 uses entries 2 and 3.
 		for (int i = 0; i < _ListHighJoin2d.Length; i++)
 		{
 
-			JointAngleLimits2D _LimitAngleTamTuong;
+			JointAngleLimits2D limits;
 
 
-			_LimitAngleTamTuong = new JointAngleLimits2D();
-			_LimitAngleTamTuong.min = _ListLimit[IdT];
-			_LimitAngleTamTuong.max = _ListLimit[IdT + 1];
-			_ListHighJoin2d[i].limits = _LimitAngleTamTuong;
-			IdT = IdT + 2;
+			limits = new JointAngleLimits2D();
+			limits.min = _ListLimit[limitIndex];
+			limits.max = _ListLimit[limitIndex + 1];
+			_ListHighJoin2d[i].limits = limits;
+			limitIndex = limitIndex + 2;
 		}
 	}
 	public void JumpStateOne()
