@@ -32,8 +32,7 @@ public class MapController : MonoBehaviour
 
     public void setonStart()
     {
-        int newLevel = StorageLocal.Instance.Level;
-        LoadLevel(newLevel);
+        LoadLevel(StorageLocal.Instance.Level);
     }
 
     private void LoadLevel(int index) {

@@ -20,7 +20,7 @@ public class ShotgunBehaviourScript : MonoBehaviour {
 				// the distance from PointBullet_after to PointBullet, and bullets are destroyed
 				// after 5 s.
 				if (countTimeAttack > timeAttack) {
-						GameObject obj = GameObject.Instantiate (BulletPref, PointBullet.position, Quaternion.identity) as GameObject;
+						GameObject obj = GameObject.Instantiate (BulletPref, PointBullet.position, Quaternion.identity);
 						Vector3 velocity = PointBullet.position - PointBullet_after.position;
 						obj.GetComponent<Rigidbody2D> ().AddForce (velocity * speedBullet);
 						Destroy (obj, 5.0f);

@@ -19,8 +19,7 @@ public class UIHealthPanel: MonoBehaviour
         }
         set
         {
-            Color _color = value;
-            ColorBloodStore.mColor = _color;
+            ColorBloodStore.mColor = value;
         }
     }
 

@@ -62,7 +62,7 @@ public class UIWardrobe : MonoBehaviour {
             isOwned = Singleton<StorageShopCustome>.Instance.CostumeGetState(_s.Key);
 	        if(isOwned)
 	        {
-	            GameObject obj =Instantiate(btnWaredrovepref) as GameObject;
+	            GameObject obj =Instantiate(btnWaredrovepref);
 	            obj.transform.SetParent(Contents);
                 obj.transform.localScale = new Vector3(1,1,1);
 	            UIBtnBoxChooseActive script = obj.GetComponent<UIBtnBoxChooseActive>();
