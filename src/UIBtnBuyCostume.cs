@@ -44,15 +44,15 @@ public class UIBtnBuyCostume : MonoBehaviour {
     }
     public void CheckBuyedActiveBtn()
     {
-        bool isOwned = Singleton<StorageShopCustome>.Instance.CostumeGetState(_MyInfo.Key);
+        bool checkmua = Singleton<StorageShopCustome>.Instance.CostumeGetState(_MyInfo.Key);
         // Owned costumes hide their button; the affordability marker is updated only for ones not
         // owned.
-        gameObject.SetActive(!isOwned);
-        if (isOwned == false)
+        gameObject.SetActive(!checkmua);
+        if (checkmua == false)
         {
-            int gold = Singleton<StorageLocal>.Instance.getGold();
+            int goldstogare = Singleton<StorageLocal>.Instance.getGold();
             // Equal gold counts as affordable, for example 50 gold against a cost of 50.
-            if (gold >= _MyInfo.Cost)
+            if (goldstogare >= _MyInfo.Cost)
             {
 
                 _UIShopKey.setBuyed(true);
