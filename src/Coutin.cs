@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Assets.Scripts.Singleton;
+using Assets.Scripts.Configs;
 
 public class Coutin : MonoBehaviour {
 
@@ -82,8 +83,8 @@ public class Coutin : MonoBehaviour {
 
 				// The unlock is written only while the lock value is 0, so any other stored value
 				// is left as it is.
-				if (StorageLocal.Instance.getLevelLock (levelVal) == 0) {
-					StorageLocal.Instance.setLevelLock (levelVal, 1);
+				if (StorageLocal.Instance.getLevelLock (levelVal) == LvlockType.Locked) {
+					StorageLocal.Instance.setLevelLock (levelVal, LvlockType.LastWin);
 				}
 				TimeControlAds.instance.ShowAds();
 			}

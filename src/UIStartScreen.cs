@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using Assets.Scripts.Singleton;
+using Assets.Scripts.Configs;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
@@ -34,8 +35,8 @@ public class UIStartScreen : MonoBehaviour
         if (Singleton<StorageLocal>.Instance.getNeverPlayer() == 0)
         {
 
-            Singleton<StorageLocal>.Instance.setLevelLockParkour(0,1);
-            Singleton<StorageLocal>.Instance.setLevelLockKillerMode(0, 1);
+            Singleton<StorageLocal>.Instance.setLevelLockParkour(0,LvlockType.LastWin);
+            Singleton<StorageLocal>.Instance.setLevelLockKillerMode(0, LvlockType.LastWin);
             Singleton<StorageLocal>.Instance.setPlayerGame(true);
         }
         this.RegisterListener(EventID.OnbtnDailyRewardClick, OnbtnDailyEvent);
@@ -50,8 +51,8 @@ public class UIStartScreen : MonoBehaviour
     {
         for (int i = 0; i < 15; i++)
         {
-            Singleton<StorageLocal>.Instance.setLevelLockParkour(i,1);
-            Singleton<StorageLocal>.Instance.setLevelLockKillerMode(i, 1);
+            Singleton<StorageLocal>.Instance.setLevelLockParkour(i,LvlockType.LastWin);
+            Singleton<StorageLocal>.Instance.setLevelLockKillerMode(i, LvlockType.LastWin);
         }
     }
 

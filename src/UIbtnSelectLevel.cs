@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Assets.Scripts.Singleton;
 using UnityEngine.SceneManagement;
+using Assets.Scripts.Configs;
 
 public class UIbtnSelectLevel : MonoBehaviour
 {
@@ -21,12 +22,12 @@ public class UIbtnSelectLevel : MonoBehaviour
         lockState = StorageLocal.Instance.getLevelLock(Level);
 
         //lock
-        if (lockState == 0)
+        if (lockState == LvlockType.Locked)
         {
             BGLock.SetActive(true);
             GetComponent<Button>().enabled = false;
         }
-        else if (lockState == 1)//active
+        else if (lockState == LvlockType.LastWin)//active
         {
             BGLock.SetActive(false);
             GetComponent<Button>().enabled = true;
@@ -34,7 +35,7 @@ public class UIbtnSelectLevel : MonoBehaviour
             // the scene twice per click.
             GetComponent<Button>().onClick.AddListener(() => LoadGameInScene(Level));
         }
-        else if (lockState == 2)//complete
+        else if (lockState == LvlockType.Opened)//complete
         {
             BGLock.SetActive(false);
             ImgState.enabled = true;
