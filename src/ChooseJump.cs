@@ -27,7 +27,7 @@ public class ChooseJump : MonoBehaviour
     // Start is called before the first frame update
     private void Awake()
     {
-        ListJumpType = Singleton<JumpTypeManager>.Instance.LoadAllSkinObject();
+        ListJumpType = Singleton<JumpTypeManager>.Instance.LoadAllJumpTypeObject();
 
     }
     void Start()

@@ -15,7 +15,7 @@ public class ItemManager : Singleton<ItemManager>
     /// <summary>
     /// Linear search on NameItem; the first match wins, null when none.
     /// </summary>
-    public ItemObjectableScript GetSkinByID(string NameID)
+    public ItemObjectableScript GetItemByID(string NameID)
     {
         foreach (ItemObjectableScript item in ListItems)
         {

@@ -7,7 +7,7 @@ public class ItemObjectableScript : ScriptableObject
 
    
     /// <summary>
-    /// Lookup key for ItemManager.GetSkinByID; keep it unique, since only the first match is
+    /// Lookup key for ItemManager.GetItemByID; keep it unique, since only the first match is
     /// returned.
     /// </summary>
     public string NameItem=string.Empty;

@@ -15,7 +15,7 @@ public class ItemSpinManager : Singleton<ItemSpinManager>
     /// <summary>
     /// Matches on Key_Item, not NameItem; the first match wins, null when none.
     /// </summary>
-    public ItemSpinObjectableScript GetSkinByID(string NameID)
+    public ItemSpinObjectableScript GetItemSpinByID(string NameID)
     {
         foreach (ItemSpinObjectableScript item in ListItems)
         {

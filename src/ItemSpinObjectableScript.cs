@@ -7,7 +7,7 @@ public class ItemSpinObjectableScript : ScriptableObject {
    
     public string NameItem=string.Empty;
     /// <summary>
-    /// Lookup key for ItemSpinManager.GetSkinByID; keep it unique across assets.
+    /// Lookup key for ItemSpinManager.GetItemSpinByID; keep it unique across assets.
     /// </summary>
     public string Key_Item = string.Empty;
     public ItemSpinType ItemType;

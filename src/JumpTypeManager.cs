@@ -15,7 +15,7 @@ public class JumpTypeManager : Singleton<JumpTypeManager>
     /// <summary>
     /// Matches on NameJump; returns the first match, or null.
     /// </summary>
-    public JumpTypeObjectableScript GetSkinByID(string NameID)
+    public JumpTypeObjectableScript GetJumpTypeByID(string NameID)
     {
         foreach (JumpTypeObjectableScript jumpType in ListJumpTypes)
         {
@@ -29,7 +29,7 @@ public class JumpTypeManager : Singleton<JumpTypeManager>
         return null;
     }
 
-    public JumpTypeObjectableScript[] LoadAllSkinObject()
+    public JumpTypeObjectableScript[] LoadAllJumpTypeObject()
     {
         return ListJumpTypes;
     }

@@ -6,7 +6,7 @@ public class JumpTypeObjectableScript : ScriptableObject {
 
    
     /// <summary>
-    /// Lookup key for JumpTypeManager.GetSkinByID; a duplicate hides later assets.
+    /// Lookup key for JumpTypeManager.GetJumpTypeByID; a duplicate hides later assets.
     /// </summary>
     public string NameJump=string.Empty;
     public string ContentJump = string.Empty;

@@ -44,7 +44,7 @@ public class SpinWheel : MonoBehaviour
         _ListItemSpinObj = ItemSpinManager.Instance.LoadAllItemSpinObject();
         _ListItems = ItemManager.Instance.LoadAllItemObject();
         _ListSkins = SkinsManager.Instance.LoadAllSkinObject();
-        _ListJumpType = JumpTypeManager.Instance.LoadAllSkinObject();
+        _ListJumpType = JumpTypeManager.Instance.LoadAllJumpTypeObject();
         _UiLuckyWheel = GiftWheel.GetComponent<UIGiftLuchkyWheel>();
         pnActiveWhenRotate.SetActive(false);
         AnimationIdle.SetActive(true);

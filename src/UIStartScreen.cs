@@ -111,13 +111,13 @@ public class UIStartScreen : MonoBehaviour
     }
 
     /// <summary>
-    /// Players who have not played before go to level selection in parkour mode; others load the
+    /// Players who have played before go to level selection in parkour mode; others load the
     /// Tutorial scene.
     /// </summary>
     public void Adventure_Click()
     {
-        bool isPlayedBefore = Singleton<StorageLocal>.Instance.isPlayedBefore();
-        if (!isPlayedBefore)
+        bool isNeverPlayed = Singleton<StorageLocal>.Instance.isNeverPlayed();
+        if (!isNeverPlayed)
         {
             HUDGameControl.instance.SoundBtn_Click();
             HUDGameControl.instance.BGbtn.SetActive(false);

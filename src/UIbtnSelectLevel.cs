@@ -75,12 +75,12 @@ public class UIbtnSelectLevel : MonoBehaviour
         // Keeps the loading panel up for a fixed 3 seconds before the load begins.
         yield return new WaitForSeconds(3.0f);
         print("loading....");
-        bool playedbefore = StorageLocal.Instance.isPlayedBefore();
-        print("isNeverPlay:" + playedbefore);
+        bool isNeverPlayed = StorageLocal.Instance.isNeverPlayed();
+        print("isNeverPlay:" + isNeverPlayed);
         AsyncOperation async;
         // The scene is chosen by the stored flag: false loads the mode scene, true loads the
         // tutorial.
-        if (!playedbefore)
+        if (!isNeverPlayed)
         {
             async = SceneManager.LoadSceneAsync(_mode);
         }

@@ -404,7 +404,7 @@ namespace Assets.Scripts.Singleton
         /// True while ISNEVERPLAY is 0 or unset; setPlayedbefore(true) stores 1 and makes it return
         /// false.
         /// </summary>
-        public bool isPlayedBefore()
+        public bool isNeverPlayed()
         {
             int _isplay = PlayerPrefs.GetInt("ISNEVERPLAY", 0);
             if(_isplay==0)
